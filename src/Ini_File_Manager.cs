@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace BLE_Server
+{
+    /// <summary>
+    /// INI File Manaer CS Wrapper DLL
+    /// </summary>
+    public class Ini_File_Manager
+    {
+        // File path
+        public string path;
+
+        /// <summary>
+        /// // Try To Read String From INI File Section, Key=Default
+        /// </summary>
+        [DllImport("kernel32.dll")]
+        private static extern int GetPrivateProfileString(String lpAppName, String lpKeyName, String lpDefault,
+           StringBuilder lpReturnedString, int nSize, String lpFileName);
+
+        /// <summary>
+        /// // Write String To INI File -> Section, Key = Value
+        /// </summary>
+        [DllImport("kernel32.dll")]
+        private static extern bool WritePrivateProfileString(String lpAppName, String lpKeyName, String lpString, String lpFileName);
+
+        [DllImport("kernel32")]
+        private static extern int GetPrivateProfileSectionNames(byte[] lpReturnedString, int nSize, string lpFileName);
+
+        [DllImport("kernel32.dll")]
+        private static extern int GetPrivateProfileInt(String lpAppName, String lpKeyName, int nDefault, String lpFileName);
+
+        [DllImport("kernel32")]
+        private static extern int GetPrivateProfileSection(string lpAppName, Byte[] lpReturnString, int nSize, string lpFileName); //////// Get INI File Data Section
+
+        public Ini_File_Manager(String INIPath)
+        {
+            path = INIPath;
+        }
+
+        public void Write_String(String Section, String Key, String Value)
+        {
+            WritePrivateProfileString(Section, Key, Value, path);
+        }
+
+        public void Write_Int(String Section, String Key, int Value)
+        {
+            WritePrivateProfileString(Section, Key, Value.ToString(), path);
+        }
+
+        public String Read_String(String Section, String Key, String Default)
+        {
+            StringBuilder retVal = new StringBuilder(1024);
+            // Values longer than the 1024-character buffer come back cut short by the API, with no
+            // error raised.
+            GetPrivateProfileString(Section, Key, Default, retVal, 1024, path);
+            return retVal.ToString();
+        }
+
+        public Int32 Read_Int(String Section, String Key, int Default)
+        {
+            // A missing key returns Default, and so does a value that does not start with a
+            // number.
+            return GetPrivateProfileInt(Section, Key, Default, path);
+        }
+
+        public string[] Get_Sections()
+        {
+            byte[] Buffer = new byte[10000];
+            // The API returns the section names separated by null characters, with a double null
+            // at the end.
+            int bufLen = GetPrivateProfileSectionNames(Buffer, 10000, path);
+
+            string fileData_str = System.Text.Encoding.ASCII.GetString(Buffer, 0, bufLen);
+
+            // Trim removes the trailing nulls before the split, so no empty entry is left at the
+            // end.
+            return fileData_str.Trim().Split('\0');
+        }
+
+        public string[] Get_Section_Data(string Section) // Returned Data with space (empty lines,etc)
+        {
+            byte[] Buffer = new byte[10000];
+            // Each entry comes back as "key=value", including comment lines, so callers must
+            // filter.
+            int bufLen = GetPrivateProfileSection(Section, Buffer, 10000, path);
+
+            string fileData_str = System.Text.Encoding.ASCII.GetString(Buffer, 0, bufLen);
+
+            return fileData_str.Trim().Split('\0');
+        }
+
+        public List<String> Get_Parameters_From_INI(String Section) // READ INI File Parameter from specific SectionS
+        {
+            try
+            {
+                List<String> INI_File_Parameters = new List<string>();
+                // Helpers
+                System.IO.FileInfo fi = new FileInfo(path);// File field to get the number of characters
+                // The file size in bytes is always enough to hold any one section, so the buffer
+                // never truncates.
+                long iLength = fi.Length;// Character length, which is equal to the length of the byte array to open memory
+                Byte[] buf = new Byte[iLength];// Read all content
+                // Read
+                int retval4 = GetPrivateProfileSection(Section, buf, (int)iLength, path);
+                // Output
+                String str = Encoding.Default.GetString(buf, 0, retval4);
+
+                string[] INI_File_Parameters_Arr = str.Split('\0');
+
+                for (int i = 0; i < INI_File_Parameters_Arr.Length; i++)
+                {
+                    // Split leaves empty strings at the double-null terminator, and those are
+                    // dropped here.
+                    if (INI_File_Parameters_Arr[i] != "")
+                        INI_File_Parameters.Add(INI_File_Parameters_Arr[i]);
+                }
+
+                // An empty section, a missing section or a missing file gives null, not an empty
+                // list.
+                if (INI_File_Parameters.Count > 0)
+                    return INI_File_Parameters;
+            }
+            catch
+            { }
+
+            return null;
+        }
+    }
+}
