@@ -1,6 +1,6 @@
 namespace BLE_Server
 {
-    using VELRADOR_Map_Ctrl;
+    using ERM_Map_Ctrl.Data_Structures.GSM_Location;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
