@@ -57,7 +57,7 @@ namespace BLE_Server
 
     public enum Send_Command_State_Enum
     {
-        Not_Sending_Command,
+        Not_Sending_Command = 0,
         Send_Command_To_Client,
         Waiting_For_Command_ACK,
     }
@@ -68,7 +68,17 @@ namespace BLE_Server
         public Send_Command_State_Enum Send_Command_State;
         public System.DateTime Command_Sent_TimeStamp;
         public int Total_Retries_To_Send_Command;
-        public Send_Commands_Manager_Object() { }
-        public void Reset() {}
+
+        public Send_Commands_Manager_Object()
+        {
+            Reset();
+        }
+
+        public void Reset()
+        {
+            Send_Command_State = Send_Command_State_Enum.Not_Sending_Command;
+            Command_To_Send = null;
+            Total_Retries_To_Send_Command = 0;
+        }
     }
 }

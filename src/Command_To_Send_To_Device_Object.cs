@@ -7,10 +7,11 @@ namespace BLE_Server
 {
     public enum Command_To_Send_Status_Enum
     {
+        // Waiting_For_Send must be 0: Global_Functions counts a command as handled when its status is not 0.
+        Waiting_For_Send = 0,
         Command_Sent_Wait_For_Response,
         Finish_To_Send_And_Get_ACK,
         Finish_To_Send_And_Get_NCK,
-        Waiting_For_Send,
     }
 
     public enum Commands_Types_Enum
@@ -42,13 +43,32 @@ namespace BLE_Server
         public string String_Command_Data;
         public uint Command_Reference_Number;
         public ushort Command_Parameter_ID;
-        public Command_To_Send_To_Device_Object(string p0, uint p1, string p2, byte[] p3, Commands_Types_Enum p4, ushort p5, int p6, bool p7) { }
+        public string Device_IMEI;
+
+        public Command_To_Send_To_Device_Object(string Device_IMEI, uint Command_Reference_Number, string String_Command_Data, byte[] Binary_Command_Data, Commands_Types_Enum Command_Type, ushort Command_Parameter_ID, int Maximal_Time_To_Wait_For_Command_Response, bool Is_Need_To_Wait_For_Command_Response)
+        {
+            this.Device_IMEI = Device_IMEI;
+            this.Command_Reference_Number = Command_Reference_Number;
+            this.String_Command_Data = String_Command_Data;
+            this.Binary_Command_Data = Binary_Command_Data;
+            this.Command_Type = Command_Type;
+            this.Command_Parameter_ID = Command_Parameter_ID;
+            this.Maximal_Time_To_Wait_For_Command_Response = Maximal_Time_To_Wait_For_Command_Response;
+            this.Is_Need_To_Wait_For_Command_Response = Is_Need_To_Wait_For_Command_Response;
+
+            // A new command waits to be sent; null times mean "never".
+            Command_Status = Command_To_Send_Status_Enum.Waiting_For_Send;
+            Sending_Time = null;
+            Response_Time = null;
+            Response_Data = "";
+        }
     }
 
     public enum Response_Command_Status
     {
-        Command_OK,
-        Save_Command_ACK,
-        Save_Command_NCK,
+        // The device's response codes, as Global_Functions.Get_Response_Command_Status_Description describes them.
+        Command_OK = 1,
+        Save_Command_ACK = 13,
+        Save_Command_NCK = 14,
     }
 }

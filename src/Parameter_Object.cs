@@ -11,6 +11,12 @@ namespace BLE_Server
         public string Parameter_Value;
         public ushort Parameter_ID;
         public Parameter_Object() { }
-        public Parameter_Object(ushort p0, string p1, string p2) { }
+
+        public Parameter_Object(ushort Parameter_ID, string Parameter_Description, string Parameter_Value)
+        {
+            this.Parameter_ID = Parameter_ID;
+            this.Parameter_Description = Parameter_Description;
+            this.Parameter_Value = Parameter_Value;
+        }
     }
 }
