@@ -185,8 +185,8 @@ namespace BLE_Server
             try
             {
                 // Commands go out only after a device ID is known and the 101 handshake has been
-                // answered. Because Client_Process_Data is cleared each cycle, the handshake flag
-                // comes only from a handshake in this same cycle.
+                // answered. The handshake flag outlives Client_Process_Data.Clear, so commands go
+                // out in the later cycles that follow the 300 ms gap.
                 if (Client_Real_ID != "" && Client_Process_Data.Is_Prefrom_Handshake_With_Device == true)
                 {
                     switch (Send_Commands_Manager.Send_Command_State)

@@ -1,15 +1,19 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace BLE_Server
 {
+    /// <summary>
+    /// What one Client_Object.Process cycle produced, handed to Client_Service after the cycle.
+    /// </summary>
     public class Client_Process_Details
     {
         public List<Log_File_Message_Details> Messages_To_Write_In_Log;
         public List<Server_Row_Data_Object> Server_Row_Data_List;
         public List<object> Messages_To_Show_In_GUI;
+        /// <summary>
+        /// Outlives Clear: commands go out 300 ms after the handshake reply, in a later cycle.
+        /// </summary>
         public bool Is_Prefrom_Handshake_With_Device;
         public int Client_Socket_Handler_ID;
         public int Total_Ack_Messages_Sent_Counter;
@@ -17,22 +21,50 @@ namespace BLE_Server
         public int Total_Communication_Errors_Cnt;
         public int Total_Regular_Messages_Recieved_Counter;
         public string ClientIP;
-        public Client_Process_Details() { }
-        public void Clear() {}
+
+        public Client_Process_Details()
+        {
+            Clear();
+        }
+
+        /// <summary>
+        /// Empties the lists and counters of the last cycle; the client's ID, IP and handshake flag
+        /// stay.
+        /// </summary>
+        public void Clear()
+        {
+            Messages_To_Write_In_Log = new List<Log_File_Message_Details>();
+            Server_Row_Data_List = new List<Server_Row_Data_Object>();
+            Messages_To_Show_In_GUI = new List<object>();
+            Total_Ack_Messages_Sent_Counter = 0;
+            Total_Bytes_Recieved_Cnt = 0;
+            Total_Communication_Errors_Cnt = 0;
+            Total_Regular_Messages_Recieved_Counter = 0;
+        }
     }
 
     public class Log_File_Message_Details
     {
         public bool Add_Time_Stamp;
         public string Message_Data;
-        public Log_File_Message_Details(string p0, bool p1) { }
+
+        public Log_File_Message_Details(string Message_Data, bool Add_Time_Stamp)
+        {
+            this.Message_Data = Message_Data;
+            this.Add_Time_Stamp = Add_Time_Stamp;
+        }
     }
 
     public class Server_Row_Data_Object
     {
         public bool Is_Data_Recieved;
         public string Message_Data;
-        public Server_Row_Data_Object(string p0, bool p1) { }
+
+        public Server_Row_Data_Object(string Message_Data, bool Is_Data_Recieved)
+        {
+            this.Message_Data = Message_Data;
+            this.Is_Data_Recieved = Is_Data_Recieved;
+        }
     }
 
     public class Fix_Message_Data
@@ -41,18 +73,24 @@ namespace BLE_Server
         public List<byte> Message_Data;
         public bool Message_Is_Valid;
         public byte Message_Checksum;
-        public Fix_Message_Data() { }
+
+        public Fix_Message_Data()
+        {
+            // A frame with no marker stays Unknown_Type, so it never enters the checksum path.
+            Message_Type = Fix_Messages_Types.Unknown_Type;
+            Message_Data = new List<byte>();
+        }
     }
 
     public enum Fix_Messages_Types
     {
+        Unknown_Type = 0,
+        Keep_Alive_Message,
+        Regular_Text_Message,
+        Regular_Binary_Message,
         Compressed_Message,
         Google_Protocol_Message,
-        Keep_Alive_Message,
-        Regular_Binary_Message,
-        Regular_Text_Message,
         Special_Proxy_Message,
-        Unknown_Type,
     }
 
     public enum Send_Command_State_Enum

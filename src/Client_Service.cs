@@ -104,8 +104,8 @@ namespace BLE_Server
                 Server_Active = false;
                 Server_Total_Active_Clients = 0;
                 Total_Server_Errors_Cnt = 0;
-                // Server_Active is cleared first, so workers stop dequeuing before the clients are
-                // closed.
+                // Server_Active is cleared first, so workers stop dequeuing; a client still in a
+                // worker's cycle is closed by Close_All_Clients once the worker requeues it.
                 Close_All_Clients();
                 Clients_Queue.Clear();
                 Incoming_Messages_List_Queue.Clear();
@@ -126,10 +126,15 @@ namespace BLE_Server
                 Server_Active = false;
                 if (Clients_Queue != null)
                 {
-                    while (Clients_Queue.Count > 0)
+                    // Under the queue lock, so a client a worker holds in its cycle is back in the
+                    // queue, and closed, before this runs.
+                    lock (Clients_Queue)
                     {
-                        Client_Object Client_Dequeued = Clients_Queue.Dequeue();
-                        Client_Dequeued.Close_Client();
+                        while (Clients_Queue.Count > 0)
+                        {
+                            Client_Object Client_Dequeued = Clients_Queue.Dequeue();
+                            Client_Dequeued.Close_Client();
+                        }
                     }
                 }
             }
