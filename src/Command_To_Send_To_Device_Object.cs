@@ -1,8 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace BLE_Server
 {
     public enum Command_To_Send_Status_Enum
@@ -43,11 +38,10 @@ namespace BLE_Server
         public string String_Command_Data;
         public uint Command_Reference_Number;
         public ushort Command_Parameter_ID;
-        public string Device_IMEI;
 
         public Command_To_Send_To_Device_Object(string Device_IMEI, uint Command_Reference_Number, string String_Command_Data, byte[] Binary_Command_Data, Commands_Types_Enum Command_Type, ushort Command_Parameter_ID, int Maximal_Time_To_Wait_For_Command_Response, bool Is_Need_To_Wait_For_Command_Response)
         {
-            this.Device_IMEI = Device_IMEI;
+            // Device_IMEI is not kept: the command sits in that device's Device_Commands_List.
             this.Command_Reference_Number = Command_Reference_Number;
             this.String_Command_Data = String_Command_Data;
             this.Binary_Command_Data = Binary_Command_Data;

@@ -1,10 +1,8 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace BLE_Server
 {
+    /// <summary>
+    /// The server's receive time of a message, to the millisecond.
+    /// </summary>
     public class TimeStamp_Object
     {
         public byte Day;
@@ -14,9 +12,11 @@ namespace BLE_Server
         public byte Seconds;
         public ushort Miliseonds;
         public ushort Year;
-        public TimeStamp_Object() { }
     }
 
+    /// <summary>
+    /// A date and time sent by the device (EDT, PDT and the dates inside the details).
+    /// </summary>
     public class GPS_TimeStamp_Details_Object
     {
         public byte Day;
@@ -25,9 +25,13 @@ namespace BLE_Server
         public byte Month;
         public byte Seconds;
         public ushort Year;
-        public GPS_TimeStamp_Details_Object() { }
     }
 
+    /// <summary>
+    /// One message from a device: the transport fields, and in Message_Details the detail object
+    /// (a Message_Details_Base_Object, or null). The transport fields are objects, null meaning
+    /// the device did not send the field.
+    /// </summary>
     public class Server_Message
     {
         public GPS_TimeStamp_Details_Object EDT;
@@ -43,6 +47,7 @@ namespace BLE_Server
         public object LAC;
         public object LAT;
         public object LONG;
+        // dynamic: the log reader assigns it an object and Form1 calls Get_Message_Type() on it.
         public dynamic Message_Details;
         public object NC;
         public object PBAT;
@@ -52,11 +57,13 @@ namespace BLE_Server
         public string Device_IMEI;
         public string Message_Row_Data;
         public uint Message_Reference_Number;
-        public Server_Message() { }
     }
 
     public abstract class Message_Details_Base_Object
     {
+        /// <summary>
+        /// The detail tag, the number LogFile_Utils and Form1.Event_Details_Type_Enum use.
+        /// </summary>
         public abstract byte Get_Message_Type();
     }
 
@@ -71,7 +78,14 @@ namespace BLE_Server
         public double Longitude;
         public ushort Heading;
         public ushort Year;
-        public Trip_GPS_Details_Object() { }
+
+        /// <summary>
+        /// The fix's date and time, as Form1 shows it in its "GPS Date & Time" rows.
+        /// </summary>
+        public override string ToString()
+        {
+            return Global_Functions.Get_EDT_Object_As_String(new GPS_TimeStamp_Details_Object { Year = Year, Month = Month, Day = Day, Hour = Hour, Minute = Minute, Seconds = Seconds });
+        }
     }
 
     public class Accelerometer_And_Gyro_Sample_Object
@@ -82,6 +96,5 @@ namespace BLE_Server
         public short Gyro_X_Val;
         public short Gyro_Y_Val;
         public short Gyro_Z_Val;
-        public Accelerometer_And_Gyro_Sample_Object() { }
     }
 }
