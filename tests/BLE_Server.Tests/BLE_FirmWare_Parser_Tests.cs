@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BLE_Server.Tests
 {
-    [Collection("Static managers")]
+    [Collection("Commands_Manager")]
     public class BLE_FirmWare_Parser_Tests
     {
         private static readonly byte[] DAT_Data = Enumerable.Range(1, 10).Select(Value => (byte)Value).ToArray();

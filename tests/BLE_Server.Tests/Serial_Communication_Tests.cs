@@ -15,7 +15,7 @@ namespace BLE_Server.Tests
     /// The serial server on one end of a socat pty pair, the test playing the device on the other
     /// end (needs the serial_pty shim preloaded, as the README's test command does).
     /// </summary>
-    [Collection("Static managers")]
+    [Collection("Commands_Manager")]
     public class Serial_Communication_Tests : IDisposable
     {
         private static int Pair_Counter;
@@ -39,7 +39,16 @@ namespace BLE_Server.Tests
             }
             Device = new SerialPort(Device_End, 57600);
             Device.ReadTimeout = 3000;
-            Device.Open();
+            try
+            {
+                Device.Open();
+            }
+            catch
+            {
+                // Without the shim preloaded the pty does not open; xunit calls no Dispose then.
+                Stop_Socat();
+                throw;
+            }
 
             Commands_Manager.Init();
             Serial_Communication_Manager.Init();
@@ -51,6 +60,11 @@ namespace BLE_Server.Tests
             Serial_Communication_Manager.On_Communication_Notification -= On_Notification;
             Serial_Communication_Manager.Disconnect();
             Device.Close();
+            Stop_Socat();
+        }
+
+        private void Stop_Socat()
+        {
             Socat.Kill();
             Socat.WaitForExit();
             File.Delete(Server_End);
