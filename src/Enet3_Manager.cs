@@ -231,7 +231,7 @@ namespace BLE_Server
                 #region Add_Version_Requested_Flag
                 // This flag is escaped but not added to the checksum, which is why the receiver
                 // skips a leading 0xFF when summing.
-                Insert_Byte_Into_Array(ref Buffer_Array, ref Check_Sum, (byte)Version_Requested_Enum.Do_Not_Need_Ack, true, true);
+                Insert_Byte_Into_Array(ref Buffer_Array, ref Check_Sum, (byte)Version_Requested_Enum.Do_Not_Need_Ack, true, false);
                 #endregion
                 #region Add_DnD_To_UART_Commands_Flag
                 if (Is_Zaltazo)
@@ -303,7 +303,7 @@ namespace BLE_Server
                     Insert_Byte_Into_Array(ref Buffer_Array, ref Check_Sum, (byte)DLE_Codes_Enum.STX, false, false);
                     #endregion
                     #region Add_Version_Requested_Flag
-                    Insert_Byte_Into_Array(ref Buffer_Array, ref Check_Sum, (byte)Version_Requested_Enum.Do_Not_Need_Ack, true, true);
+                    Insert_Byte_Into_Array(ref Buffer_Array, ref Check_Sum, (byte)Version_Requested_Enum.Do_Not_Need_Ack, true, false);
                     #endregion
                     #region Add_DnD_To_UART_Commands_Flag
                     if (Is_Zaltazo)

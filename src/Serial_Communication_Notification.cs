@@ -21,10 +21,8 @@ namespace BLE_Server
 
     public enum Version_Requested_Enum
     {
-        // Value chosen: 0, so the sender adding this flag to the checksum leaves the checksum the sum
-        // of type, version, 99 and data, which the receiver checks (it leaves out only a leading
-        // 0xFF, the first byte of the three-byte ACK).
-        Do_Not_Need_Ack = 0x00,
+        // 0xFF: the flag Enet3_Manager writes first and leaves out of the checksum; the receiver skips it too.
+        Do_Not_Need_Ack = 0xFF,
     }
 
     public enum DnD_Protocol_Type_Enum

@@ -188,7 +188,7 @@ namespace BLE_Server.Tests
 
         /// <summary>
         /// Reads one frame as the device does: STX, escaped bytes, ETX. It checks the header (flag,
-        /// modem mode, version 3, 99) and the checksum (the sum of the bytes before it), and gives
+        /// modem mode, version 3, 99) and the checksum (the sum of the bytes between the flag and it), and gives
         /// the command text that follows the header.
         /// </summary>
         private string Read_Command_Data()
@@ -205,19 +205,19 @@ namespace BLE_Server.Tests
                 Frame.Add((byte)Value);
             }
             Assert.Equal(new byte[] { (byte)Version_Requested_Enum.Do_Not_Need_Ack, (byte)DnD_Protocol_Type_Enum.Send_Command_Modem_Mode, (byte)Version_Protocol_Enum.Ver_3_Other_Message, 99 }, Frame.Take(4));
-            Assert.Equal((byte)Frame.Take(Frame.Count - 1).Sum(Value => Value), Frame[Frame.Count - 1]);
+            Assert.Equal((byte)Frame.Skip(1).Take(Frame.Count - 2).Sum(Value => Value), Frame[Frame.Count - 1]);
             return new string(Frame.Skip(4).Take(Frame.Count - 5).Select(Value => (char)Value).ToArray());
         }
 
         /// <summary>
         /// Sends a device frame: flag, modem mode, version 3, 99 and '$' (the five bytes the server
-        /// skips), the text, the checksum (plus Checksum_Error), every byte escaped.
+        /// skips), the text, the checksum of all but the flag (plus Checksum_Error), every byte escaped.
         /// </summary>
         private void Send_Reply(byte[] Text, byte Checksum_Error)
         {
             List<byte> Data = new List<byte> { (byte)Version_Requested_Enum.Do_Not_Need_Ack, (byte)DnD_Protocol_Type_Enum.Send_Command_Modem_Mode, (byte)Version_Protocol_Enum.Ver_3_Other_Message, 99, (byte)'$' };
             Data.AddRange(Text);
-            Data.Add((byte)(Data.Sum(Value => Value) + Checksum_Error));
+            Data.Add((byte)(Data.Skip(1).Sum(Value => Value) + Checksum_Error));
             List<byte> Wire = new List<byte> { (byte)DLE_Codes_Enum.STX };
             foreach (byte Value in Data)
             {
