@@ -195,11 +195,10 @@ namespace BLE_Server
                 {
                     // Rows are indexed from 0, so the grid must be empty when this runs. Otherwise
                     // these labels overwrite earlier rows and the added rows stay blank.
-                    Event_Details_Grid.Rows.Add(20);
+                    Event_Details_Grid.Rows.Add(21);
 
-                    // Rows.Add(20) appends 20 rows but only 21 labels are written below, from row
-                    // 0 up. The last write lands past the added rows unless the grid already held
-                    // a row, and then the catch stops the method silently.
+                    // Rows.Add(21) appends one row for each of the 21 labels written below, from
+                    // row 0 up.
                     Event_Details_Grid.Rows[Index].Cells[0].Value = "Event Server Time Stamp";
                     // Takes the time stamp from the first cell of the row selected in the events
                     // grid, not from the message. It assumes the message shown is the one selected

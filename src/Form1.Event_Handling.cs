@@ -668,6 +668,7 @@ namespace BLE_Server
 
                         Show_Event_Global_Fields(Message);
 
+                        i = Event_Details_Grid.Rows.Count;
                         Event_Details_Grid.Rows.Add(3);
 
                         Event_Details_Grid.Rows[i].Cells[0].Value = "Accident Higest/Lowest Value On X";
@@ -709,7 +710,8 @@ namespace BLE_Server
 
                         Show_Event_Global_Fields(Message);
 
-                        Event_Details_Grid.Rows.Add(5);
+                        i = Event_Details_Grid.Rows.Count;
+                        Event_Details_Grid.Rows.Add(6);
                         Event_Details_Grid.Rows[i].Cells[0].Value = "Maneuver Type";
                         Event_Details_Grid.Rows[i].Cells[1].Value = Global_Functions.Get_Safety_Maneuver_Type_Description(Msg.Maneuver_Type);
                         i++;
@@ -806,6 +808,7 @@ namespace BLE_Server
 
                             Show_Event_Global_Fields(Message);
 
+                            i = Event_Details_Grid.Rows.Count;
                             Event_Details_Grid.Rows.Add(3);
                             Event_Details_Grid.Rows[i].Cells[0].Value = "Packet Number";
                             Event_Details_Grid.Rows[i].Cells[1].Value = Msg.Packet_Number.ToString();

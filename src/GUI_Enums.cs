@@ -1,8 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace BLE_Server
 {
     public enum Application_Working_Modes_Enum
