@@ -1,0 +1,164 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using BLE_Server;
+using BLE_Server.BLE2LIN;
+using Xunit;
+
+namespace BLE_Server.Tests
+{
+    public class Form1_Tests
+    {
+        // WinForms needs an STA thread; xunit runs tests on MTA pool threads. The form is shown, so On_Load runs.
+        private static void On_Shown_Form(Action<Form1> Check)
+        {
+            Exception Error = null;
+            Thread Form_Thread = new Thread(() =>
+            {
+                try
+                {
+                    using (Form1 Form = new Form1())
+                    {
+                        Form.Show();
+                        Application.DoEvents();
+                        Check(Form);
+                    }
+                }
+                catch (Exception E)
+                {
+                    Error = E;
+                }
+            });
+            Form_Thread.SetApartmentState(ApartmentState.STA);
+            Form_Thread.Start();
+            Form_Thread.Join();
+            if (Error != null)
+                ExceptionDispatchInfo.Capture(Error).Throw();
+        }
+
+        private static T Control_Of<T>(Form1 Form, string Name) where T : Control
+        {
+            return (T)Form.Controls.Find(Name, true).Single();
+        }
+
+        // Messages reach these window rules only from a live device or a log file chosen in a modal dialog,
+        // so the tests call the private methods by reflection.
+        private static object Call(Form1 Form, string Method, params object[] Args)
+        {
+            return typeof(Form1).GetMethod(Method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, Args);
+        }
+
+        private static Server_Message Message_Of(string IMEI, byte Type, object Details)
+        {
+            return new Server_Message { Device_IMEI = IMEI, Message_Type = Type, Message_Row_Data = "raw " + IMEI, Message_TimeStamp = new TimeStamp_Object(), Message_Details = Details };
+        }
+
+        [Fact]
+        public void Load_Shows_Version_Parameters_And_All_Servers_Off()
+        {
+            On_Shown_Form(Form =>
+            {
+                Assert.Equal("BLE Server Version 2.1.0", Form.Text);
+
+                DataGridView Parameters_Grid = Control_Of<DataGridView>(Form, "Parameters_Grid");
+                Assert.Equal(AppSettings.Application_Parameters_List.Count, Parameters_Grid.RowCount);
+                for (int i = 0; i < Parameters_Grid.RowCount; i++)
+                {
+                    Assert.Equal(AppSettings.Application_Parameters_List[i].Parameter_ID.ToString(), Parameters_Grid.Rows[i].Cells[0].Value);
+                    Assert.Equal(AppSettings.Application_Parameters_List[i].Parameter_Value, Parameters_Grid.Rows[i].Cells[2].Value);
+                }
+
+                Assert.Equal("Start TCP Server", Control_Of<Button>(Form, "Start_TCP_Server_Button").Text);
+                Assert.True(Control_Of<Button>(Form, "Start_Serial_Server_Button").Enabled);
+                Assert.False(Control_Of<Button>(Form, "Start_Tracking_Mode_button").Enabled);
+                Assert.False(Control_Of<Button>(Form, "Start_Bluetooth_Scan_Button").Enabled);
+                Assert.Equal("Server Status: Server Is Off", Control_Of<Label>(Form, "Server_Status_Label").Text);
+                Assert.Equal("Disconnected", Control_Of<Label>(Form, "Device_Connected_To_Server_Label").Text);
+                Assert.Equal(8, Control_Of<CheckedListBox>(Form, "Messages_Types_Filter").CheckedItems.Count);
+                Assert.Equal("View All Clients Messages", Control_Of<ComboBox>(Form, "Clients_IDs_Filter_ComboBox").Text);
+            });
+        }
+
+        [Fact]
+        public void Each_Filter_Item_Hides_Only_Its_Own_Message_Type()
+        {
+            Messages_Types_Enum[] Types = { Messages_Types_Enum.DEVICE_VERSION_MESSAGE, Messages_Types_Enum.ACK_MESSAGE, Messages_Types_Enum.PARAMETER_REQUEST_MESSAGE,
+                                            Messages_Types_Enum.EVENT_MESSAGE, Messages_Types_Enum.HANDSHAKE_MESSAGE, Messages_Types_Enum.PARKING_EVENT_MESSAGE,
+                                            Messages_Types_Enum.TRIP_EVENT_MESSAGE, Messages_Types_Enum.DEBUG_MESSAGE };
+            string[] Texts = { "Version", "ACK", "Parameter", "Event", "Handshake", "Parking", "Trip", "Debug" };
+
+            On_Shown_Form(Form =>
+            {
+                CheckedListBox Filter = Control_Of<CheckedListBox>(Form, "Messages_Types_Filter");
+                for (int Item = 0; Item < Types.Length; Item++)
+                {
+                    Assert.Equal(Texts[Item], Filter.Items[Item]);
+                    for (int i = 0; i < Types.Length; i++)
+                        Filter.SetItemChecked(i, i != Item);
+
+                    for (int i = 0; i < Types.Length; i++)
+                        Assert.Equal(i != Item, (bool)Call(Form, "Check_If_Need_To_Add_Message_To_GUI_According_To_Message_Type", (byte)Types[i]));
+                    // A type with no filter item is always shown.
+                    Assert.True((bool)Call(Form, "Check_If_Need_To_Add_Message_To_GUI_According_To_Message_Type", (byte)Messages_Types_Enum.SAVE_PARAMETER_MESSAGE));
+                }
+            });
+        }
+
+        [Fact]
+        public void Last_BlackBox_Packet_Adds_One_Message_With_That_Device_Packets_Once_Each()
+        {
+            Func<string, ushort, byte, Server_Message> Packet = (IMEI, Number, Is_Last) =>
+                Message_Of(IMEI, (byte)Messages_Types_Enum.EVENT_MESSAGE, new Internal_Safety_BlackBox_Data_Packet { Packet_Number = Number, Is_Last_Packet = Is_Last });
+
+            On_Shown_Form(Form =>
+            {
+                Call(Form, "Try_To_Add_BlackBox_Data", Packet("356000000000101", 1, 0));
+                Call(Form, "Try_To_Add_BlackBox_Data", Packet("356000000000102", 7, 0));
+                Call(Form, "Try_To_Add_BlackBox_Data", Packet("356000000000101", 1, 0));
+                Call(Form, "Try_To_Add_BlackBox_Data", Packet("356000000000101", 2, 1));
+
+                DataGridView Grid = Control_Of<DataGridView>(Form, "Grid");
+                Assert.Equal(1, Grid.RowCount);
+                Server_Message BlackBox = (Server_Message)Grid.Rows[0].Cells[5].Value;
+                Assert.Equal("356000000000101", BlackBox.Device_IMEI);
+                Assert.Equal((byte)Message_Types_Enum.Extended_BlackBox_Event, BlackBox.Message_Type);
+                Client_BlackBox_Data_Object Details = (Client_BlackBox_Data_Object)BlackBox.Message_Details;
+                Assert.Equal(new ushort[] { 1, 2 }, Details.BlackBox_Packets_List.Select(P => P.Packet_Number));
+            });
+        }
+
+        [Fact]
+        public void Event_Details_Show_All_Global_Fields_Then_The_Event_Rows()
+        {
+            object[] Events = { new Internal_Safety_Accident_Event { Accident_Peak_On_X = 11, Accident_Peak_On_Y = 12, Accident_Peak_On_Z = 13 },
+                                new Internal_Safety_Maneuver_Event { Maneuver_Time = 250, Maneuver_X_Peak = 21, Maneuver_Y_Peak = 22, Maneuver_Z_Peak = 23 },
+                                new Internal_Safety_BlackBox_Data_Packet { Packet_Number = 4, Packet_Samples_List = new System.Collections.Generic.List<Accelerometer_And_Gyro_Sample_Object>() } };
+            string[][] Event_Rows = { new[] { "Accident Higest/Lowest Value On X", "11", "Accident Higest/Lowest Value On Y", "12", "Accident Higest/Lowest Value On Z", "13" },
+                                      new[] { "Maneuver Time(Miliseconds)", "250", "Maneuver Higest/Lowest Value On X", "21", "Maneuver Higest/Lowest Value On Y", "22", "Maneuver Higest/Lowest Value On Z", "23" },
+                                      new[] { "Packet Number", "4" } };
+
+            On_Shown_Form(Form =>
+            {
+                DataGridView Grid = Control_Of<DataGridView>(Form, "Grid");
+                DataGridView Details = Control_Of<DataGridView>(Form, "Event_Details_Grid");
+                for (int i = 0; i < Events.Length; i++)
+                {
+                    Call(Form, "Try_To_Add_New_Message_To_GUI", Message_Of("356000000000201", (byte)Messages_Types_Enum.EVENT_MESSAGE, Events[i]));
+                    Grid.CurrentCell = Grid.Rows[Grid.RowCount - 1].Cells[0];
+                    Call(Form, "Show_Event_Details_On_GUI");
+
+                    Assert.Equal("Device IMEI", Details.Rows[1].Cells[0].Value);
+                    Assert.Equal("Message Original Data", Details.Rows[20].Cells[0].Value);
+                    Assert.Equal("raw 356000000000201", Details.Rows[20].Cells[1].Value);
+                    // Every added row is filled: none left blank at the end.
+                    Assert.All(Details.Rows.Cast<DataGridViewRow>(), Row => Assert.NotNull(Row.Cells[0].Value));
+                    string[] Shown = Details.Rows.Cast<DataGridViewRow>().Skip(21).SelectMany(Row => new[] { (string)Row.Cells[0].Value, (string)Row.Cells[1].Value }).ToArray();
+                    Assert.Subset(Shown.ToHashSet(), Event_Rows[i].ToHashSet());
+                }
+            });
+        }
+    }
+}
