@@ -4,6 +4,8 @@ namespace BLE_Server
     {
         private void InitializeComponent()
         {
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             this.components = new System.ComponentModel.Container();
             this.Server_Control_Panel = new System.Windows.Forms.FlowLayoutPanel();
             this.Start_TCP_Server_Button = new System.Windows.Forms.Button();
@@ -400,6 +402,13 @@ namespace BLE_Server
             this.Grid_Type_Column,
             this.Grid_Data_Column,
             this.Grid_Message_Column});
+            // Dark cells: the code colours each row's text by message type in light colours.
+            dataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+            dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+            dataGridViewCellStyle1.ForeColor = System.Drawing.Color.White;
+            dataGridViewCellStyle1.SelectionBackColor = System.Drawing.Color.Black;
+            dataGridViewCellStyle1.SelectionForeColor = System.Drawing.Color.White;
+            this.Grid.DefaultCellStyle = dataGridViewCellStyle1;
             this.Grid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Grid.Name = "Grid";
             this.Grid.ReadOnly = true;
@@ -447,6 +456,8 @@ namespace BLE_Server
             // Events_Buttons_Panel
             // 
             this.Events_Buttons_Panel.AutoSize = true;
+            // Dark, as the code writes the X/Y/Z check boxes' text in yellow or in the charts' trace colours.
+            this.Events_Buttons_Panel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.Events_Buttons_Panel.Controls.Add(this.Scroll_CheckBox);
             this.Events_Buttons_Panel.Controls.Add(this.Open_Log_File_Button);
             this.Events_Buttons_Panel.Controls.Add(this.Save_Log_File_Button);
@@ -457,6 +468,7 @@ namespace BLE_Server
             this.Events_Buttons_Panel.Controls.Add(this.View_Y_CheckBox);
             this.Events_Buttons_Panel.Controls.Add(this.View_Z_CheckBox);
             this.Events_Buttons_Panel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.Events_Buttons_Panel.ForeColor = System.Drawing.Color.White;
             this.Events_Buttons_Panel.Name = "Events_Buttons_Panel";
             // 
             // Scroll_CheckBox
@@ -546,6 +558,8 @@ namespace BLE_Server
             this.splitContainer2.Panel2.Controls.Add(this.Accelerometer_X);
             this.splitContainer2.Panel2.Controls.Add(this.Accelerometer_Y);
             this.splitContainer2.Panel2.Controls.Add(this.Accelerometer_Z);
+            // The charts are laid out by On_Resize from this panel's size, so they follow it when the splitter moves too.
+            this.splitContainer2.Panel2.Resize += new System.EventHandler(this.On_Resize);
             this.splitContainer2.Size = new System.Drawing.Size(1030, 336);
             this.splitContainer2.SplitterDistance = 480;
             // 
@@ -1195,6 +1209,11 @@ namespace BLE_Server
             this.Debug_Time_Column,
             this.Debug_Direction_Column,
             this.Debug_Data_Column});
+            // Dark cells: the code colours each row's text by direction and selects on dark grey.
+            dataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+            dataGridViewCellStyle2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+            dataGridViewCellStyle2.ForeColor = System.Drawing.Color.White;
+            this.Debug_View_Grid.DefaultCellStyle = dataGridViewCellStyle2;
             this.Debug_View_Grid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Debug_View_Grid.Name = "Debug_View_Grid";
             this.Debug_View_Grid.ReadOnly = true;

@@ -10,31 +10,46 @@ using Xunit;
 
 namespace BLE_Server.Tests
 {
+    // Form1's start-up uses Commands_Manager, which is static.
+    [Collection("Commands_Manager")]
     public class Form1_Tests
     {
-        // WinForms needs an STA thread; xunit runs tests on MTA pool threads. The form is shown, so On_Load runs.
-        private static void On_Shown_Form(Action<Form1> Check)
+        // Runs the program as it starts (Program.Main on an STA thread, so On_Load fills the window), runs the check
+        // once the window is idle, then closes it. Main also makes BLE_Server.exe the entry assembly, beside which the
+        // settings file is kept.
+        private static void On_Running_Program(Action<Form1> Check)
         {
             Exception Error = null;
-            Thread Form_Thread = new Thread(() =>
+            Thread Program_Thread = new Thread(() =>
             {
-                try
+                EventHandler On_Idle = null;
+                On_Idle = (sender, e) =>
                 {
-                    using (Form1 Form = new Form1())
+                    Application.Idle -= On_Idle;
+                    Form1 Form = Application.OpenForms.OfType<Form1>().Single();
+                    try
                     {
-                        Form.Show();
-                        Application.DoEvents();
                         Check(Form);
                     }
+                    catch (Exception E)
+                    {
+                        Error = E;
+                    }
+                    Form.Close();
+                };
+                Application.Idle += On_Idle;
+                try
+                {
+                    AppDomain.CurrentDomain.ExecuteAssembly(typeof(Form1).Assembly.Location);
                 }
                 catch (Exception E)
                 {
-                    Error = E;
+                    Error = Error ?? E;
                 }
             });
-            Form_Thread.SetApartmentState(ApartmentState.STA);
-            Form_Thread.Start();
-            Form_Thread.Join();
+            Program_Thread.SetApartmentState(ApartmentState.STA);
+            Program_Thread.Start();
+            Program_Thread.Join();
             if (Error != null)
                 ExceptionDispatchInfo.Capture(Error).Throw();
         }
@@ -59,7 +74,7 @@ namespace BLE_Server.Tests
         [Fact]
         public void Load_Shows_Version_Parameters_And_All_Servers_Off()
         {
-            On_Shown_Form(Form =>
+            On_Running_Program(Form =>
             {
                 Assert.Equal("BLE Server Version 2.1.0", Form.Text);
 
@@ -90,7 +105,7 @@ namespace BLE_Server.Tests
                                             Messages_Types_Enum.TRIP_EVENT_MESSAGE, Messages_Types_Enum.DEBUG_MESSAGE };
             string[] Texts = { "Version", "ACK", "Parameter", "Event", "Handshake", "Parking", "Trip", "Debug" };
 
-            On_Shown_Form(Form =>
+            On_Running_Program(Form =>
             {
                 CheckedListBox Filter = Control_Of<CheckedListBox>(Form, "Messages_Types_Filter");
                 for (int Item = 0; Item < Types.Length; Item++)
@@ -113,7 +128,7 @@ namespace BLE_Server.Tests
             Func<string, ushort, byte, Server_Message> Packet = (IMEI, Number, Is_Last) =>
                 Message_Of(IMEI, (byte)Messages_Types_Enum.EVENT_MESSAGE, new Internal_Safety_BlackBox_Data_Packet { Packet_Number = Number, Is_Last_Packet = Is_Last });
 
-            On_Shown_Form(Form =>
+            On_Running_Program(Form =>
             {
                 Call(Form, "Try_To_Add_BlackBox_Data", Packet("356000000000101", 1, 0));
                 Call(Form, "Try_To_Add_BlackBox_Data", Packet("356000000000102", 7, 0));
@@ -140,7 +155,7 @@ namespace BLE_Server.Tests
                                       new[] { "Maneuver Time(Miliseconds)", "250", "Maneuver Higest/Lowest Value On X", "21", "Maneuver Higest/Lowest Value On Y", "22", "Maneuver Higest/Lowest Value On Z", "23" },
                                       new[] { "Packet Number", "4" } };
 
-            On_Shown_Form(Form =>
+            On_Running_Program(Form =>
             {
                 DataGridView Grid = Control_Of<DataGridView>(Form, "Grid");
                 DataGridView Details = Control_Of<DataGridView>(Form, "Event_Details_Grid");
