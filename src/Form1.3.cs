@@ -785,6 +785,8 @@ namespace BLE_Server
                                 
                                 Try_To_Add_New_Message_To_GUI(Converted_Message_From_BlackBox);                      
                                 Server_Incoming_Messages_List.Add(Converted_Message_From_BlackBox);
+                                // The device's next accident starts a black box of its own.
+                                Clients_BlackBox_List.RemoveAt(Clients_BlackBox_Position_Index);
                             }
                         }
                     }

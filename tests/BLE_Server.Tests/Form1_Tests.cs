@@ -123,7 +123,7 @@ namespace BLE_Server.Tests
         }
 
         [Fact]
-        public void Last_BlackBox_Packet_Adds_One_Message_With_That_Device_Packets_Once_Each()
+        public void Last_BlackBox_Packet_Adds_One_Message_With_That_Device_Packets_Once_Each_Then_Starts_Anew()
         {
             Func<string, ushort, byte, Server_Message> Packet = (IMEI, Number, Is_Last) =>
                 Message_Of(IMEI, (byte)Messages_Types_Enum.EVENT_MESSAGE, new Internal_Safety_BlackBox_Data_Packet { Packet_Number = Number, Is_Last_Packet = Is_Last });
@@ -142,6 +142,11 @@ namespace BLE_Server.Tests
                 Assert.Equal((byte)Message_Types_Enum.Extended_BlackBox_Event, BlackBox.Message_Type);
                 Client_BlackBox_Data_Object Details = (Client_BlackBox_Data_Object)BlackBox.Message_Details;
                 Assert.Equal(new ushort[] { 1, 2 }, Details.BlackBox_Packets_List.Select(P => P.Packet_Number));
+
+                // The device's next accident is a black box of its own.
+                Call(Form, "Try_To_Add_BlackBox_Data", Packet("356000000000101", 1, 1));
+                Assert.Equal(2, Grid.RowCount);
+                Assert.Contains(Grid.Rows.Cast<DataGridViewRow>(), Row => ((Client_BlackBox_Data_Object)((Server_Message)Row.Cells[5].Value).Message_Details).BlackBox_Packets_List.Count == 1);
             });
         }
 
