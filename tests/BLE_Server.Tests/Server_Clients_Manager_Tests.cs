@@ -66,7 +66,7 @@ namespace BLE_Server.Tests
             AppDomain.CurrentDomain.SetData("Devices", Devices.ToArray());
         }
 
-        private static string Make_Empty_Exe(string Directory_Name)
+        internal static string Make_Empty_Exe(string Directory_Name)
         {
             AssemblyBuilder Builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Entry"), AssemblyBuilderAccess.Save, Directory_Name);
             TypeBuilder Entry_Type = Builder.DefineDynamicModule("Entry", "Entry.exe").DefineType("Entry");

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using BLE_Server;
@@ -13,43 +12,80 @@ using Xunit;
 
 namespace BLE_Server.Tests
 {
-    // Client_Service and Commands_Manager are static: every test that uses them lives here.
-    [CollectionDefinition("Client_Service")]
-    public class Client_Service_Collection { }
-
     /// <summary>
-    /// The TCP server as the program starts it; a TcpClient on loopback plays the device.
+    /// The program's TCP server, started as Form1 starts it, in a domain of its own: its entry is an
+    /// empty exe in a temporary folder, beside which AppSettings puts the log file, and its static
+    /// Client_Service and Commands_Manager are apart from the other tests'.
     /// </summary>
-    [Collection("Client_Service")]
-    public class TCP_Server_Tests : IDisposable
+    public class TCP_Server_Domain : IDisposable
     {
-        private const string TRANSPORT = "14/12/2026 10:00:00#5#14/12/2026 10:00:00#1#1#0#32.100000#034.800000#90#7#-70#425#100#2001#12.450#87.500#";
-        private static readonly bool Service_Started = Start_Service();
-        private readonly ushort Port;
+        public readonly string Directory_Name = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        public readonly AppDomain Domain;
 
-        private static bool Start_Service()
+        public TCP_Server_Domain()
         {
-            // The log goes where Settings.INI's "Log File Directory" would send it: a temp folder.
-            string Log_Directory = Path.Combine(Path.GetTempPath(), "TCP_Server_Tests");
-            Directory.CreateDirectory(Log_Directory);
-            typeof(AppSettings).GetField("Log_File_Directory", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Log_Directory);
-            Commands_Manager.Init();
-            return Client_Service.Init_Client_Service();
-        }
-
-        public TCP_Server_Tests()
-        {
-            Assert.True(Service_Started);
-            TcpListener Probe = new TcpListener(IPAddress.Loopback, 0);
-            Probe.Start();
-            Port = (ushort)((IPEndPoint)Probe.LocalEndpoint).Port;
-            Probe.Stop();
-            Assert.True(Client_Service.Start_TCP_Server(Port));
+            Directory.CreateDirectory(Directory_Name);
+            Domain = AppDomain.CreateDomain("TCP_Server", null, AppDomain.CurrentDomain.SetupInformation);
+            Domain.ExecuteAssembly(Server_Clients_Manager_Tests.Make_Empty_Exe(Directory_Name));
+            Domain.DoCallBack(() =>
+            {
+                Commands_Manager.Init();
+                Assert.True(Client_Service.Init_Client_Service());
+            });
         }
 
         public void Dispose()
         {
-            Client_Service.Stop_TCP_Server();
+            AppDomain.Unload(Domain);
+            Directory.Delete(Directory_Name, true);
+        }
+    }
+
+    /// <summary>
+    /// Each test runs in the server's domain on a server started on a free loopback port; a
+    /// TcpClient plays the device.
+    /// </summary>
+    public class TCP_Server_Tests : IClassFixture<TCP_Server_Domain>
+    {
+        private const string TRANSPORT = "14/12/2026 10:00:00#5#14/12/2026 10:00:00#1#1#0#32.100000#034.800000#90#7#-70#425#100#2001#12.450#87.500#";
+        private readonly AppDomain Domain;
+        // Set in the server's domain for each test.
+        private static ushort Port;
+
+        public TCP_Server_Tests(TCP_Server_Domain Server_Domain)
+        {
+            Domain = Server_Domain.Domain;
+        }
+
+        private void On_Started_Server(CrossAppDomainDelegate Test)
+        {
+            Domain.SetData("Test", Test);
+            Domain.DoCallBack(Run_Test_On_Started_Server);
+        }
+
+        // In the server's domain. Assertion exceptions cannot cross domains, so their text does.
+        private static void Run_Test_On_Started_Server()
+        {
+            try
+            {
+                TcpListener Probe = new TcpListener(IPAddress.Loopback, 0);
+                Probe.Start();
+                Port = (ushort)((IPEndPoint)Probe.LocalEndpoint).Port;
+                Probe.Stop();
+                Assert.True(Client_Service.Start_TCP_Server(Port));
+                try
+                {
+                    ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("Test"))();
+                }
+                finally
+                {
+                    Client_Service.Stop_TCP_Server();
+                }
+            }
+            catch (Exception E)
+            {
+                throw new Exception(E.ToString());
+            }
         }
 
         // "$SLU" + payload + "*" + the 8-bit sum of "SLU" and the payload.
@@ -108,143 +144,158 @@ namespace BLE_Server.Tests
         [Fact]
         public void Device_Is_Counted_And_Gets_The_Replies_Each_Frame_Type_Asks_For()
         {
-            string IMEI = "356000000000001";
-            using (TcpClient Device = Connect_Device(Port))
+            On_Started_Server(() =>
             {
-                Assert.True(Wait_Until(() => Client_Service.Get_Total_Connected_Clients() == 1));
+                string IMEI = "356000000000001";
+                using (TcpClient Device = Connect_Device(Port))
+                {
+                    Assert.True(Wait_Until(() => Client_Service.Get_Total_Connected_Clients() == 1));
 
-                Send(Device, "<\r\n");
-                Assert.Equal(">\r\n", Read_Line(Device));
+                    Send(Device, "<\r\n");
+                    Assert.Equal(">\r\n", Read_Line(Device));
 
-                Send(Device, Frame(IMEI + ",101,5"));
-                Assert.Matches(@"^\$SRV" + IMEI + @",101,\d+,5,0\*[0-9A-F]{2}\r\n$", Read_Line(Device));
+                    Send(Device, Frame(IMEI + ",101,5"));
+                    Assert.Matches(@"^\$SRV" + IMEI + @",101,\d+,5,0\*[0-9A-F]{2}\r\n$", Read_Line(Device));
 
-                Send(Device, Frame(IMEI + ",6,17," + TRANSPORT + "5#1#"));
-                Assert.Matches(@"^\$SRV" + IMEI + @",02,\d+,17,1\*[0-9A-F]{2}\r\n$", Read_Line(Device));
+                    Send(Device, Frame(IMEI + ",6,17," + TRANSPORT + "5#1#"));
+                    Assert.Matches(@"^\$SRV" + IMEI + @",02,\d+,17,1\*[0-9A-F]{2}\r\n$", Read_Line(Device));
 
-                // ACK, parameter reply and a frame with a wrong checksum get nothing: the next
-                // line is the reply to the keep-alive sent after them.
-                Send(Device, Frame(IMEI + ",2,18," + TRANSPORT + "10#999#1#0#"));
-                Send(Device, Frame(IMEI + ",3,19," + TRANSPORT + "1#50#30#"));
-                Send(Device, Frame(IMEI + ",6,20," + TRANSPORT + "5#1#").Replace("#5#1#*", "#5#0#*"));
-                Send(Device, "<\r\n");
-                Assert.Equal(">\r\n", Read_Line(Device));
-            }
+                    // ACK, parameter reply and a frame with a wrong checksum get nothing: the next
+                    // line is the reply to the keep-alive sent after them.
+                    Send(Device, Frame(IMEI + ",2,18," + TRANSPORT + "10#999#1#0#"));
+                    Send(Device, Frame(IMEI + ",3,19," + TRANSPORT + "1#50#30#"));
+                    Send(Device, Frame(IMEI + ",6,20," + TRANSPORT + "5#1#").Replace("#5#1#*", "#5#0#*"));
+                    Send(Device, "<\r\n");
+                    Assert.Equal(">\r\n", Read_Line(Device));
+                }
+            });
         }
 
         [Fact]
         public void Valid_Frames_Become_Messages_Raw_Traffic_And_Log_Lines()
         {
-            string IMEI = "356000000000002";
-            string Event_Frame = Frame(IMEI + ",6,17," + TRANSPORT + "5#1#");
-            List<object> Messages = new List<object>();
-            List<Server_Row_Data_Object> Rows = new List<Server_Row_Data_Object>();
-            using (TcpClient Device = Connect_Device(Port))
+            On_Started_Server(() =>
             {
-                Send(Device, Frame(IMEI + ",6,16," + TRANSPORT + "5#1#").Replace("#5#1#*", "#5#0#*"));
-                Send(Device, Event_Frame);
-                string ACK_Frame = Read_Line(Device);
-
-                Assert.True(Wait_Until(() =>
+                string IMEI = "356000000000002";
+                string Event_Frame = Frame(IMEI + ",6,17," + TRANSPORT + "5#1#");
+                List<object> Messages = new List<object>();
+                List<Server_Row_Data_Object> Rows = new List<Server_Row_Data_Object>();
+                using (TcpClient Device = Connect_Device(Port))
                 {
-                    Messages.AddRange(Client_Service.Get_New_Messages_Recieved_From_Client());
-                    Rows.AddRange(Client_Service.Get_Server_Row_Data(100));
-                    return Messages.Count > 0 && Rows.Any(R => R.Is_Data_Recieved == false);
-                }));
+                    Send(Device, Frame(IMEI + ",6,16," + TRANSPORT + "5#1#").Replace("#5#1#*", "#5#0#*"));
+                    Send(Device, Event_Frame);
+                    string ACK_Frame = Read_Line(Device);
 
-                Server_Message Message = (Server_Message)Assert.Single(Messages);
-                Assert.Equal(IMEI, Message.Device_IMEI);
-                Assert.Equal(6, Message.Message_Type);
-                Assert.Equal(17u, Message.Message_Reference_Number);
-                Assert.Equal(Event_Frame.TrimEnd(), Message.Message_Row_Data);
-                Assert.Equal(DateTime.Now.Year, Message.Message_TimeStamp.Year);
-                Assert.Equal(10, Message.EDT.Hour);
-                Assert.Equal(5, Convert.ToInt32(Message.EID));
-                Assert.Equal(32.1m, Convert.ToDecimal(Message.LAT));
-                Assert.Equal(-70, Convert.ToInt32(Message.CSS));
-                Assert.Equal(87.5m, Convert.ToDecimal(Message.PBAT));
-                Ignition_Event Details = Assert.IsType<Ignition_Event>((object)Message.Message_Details);
-                Assert.Equal(1, (byte)Details.Ignition_New_State);
-
-                Assert.Contains(Rows, R => R.Is_Data_Recieved && R.Message_Data.Contains(Event_Frame));
-                Assert.Contains(Rows, R => R.Is_Data_Recieved == false && R.Message_Data == ACK_Frame);
-
-                string Log_File = AppSettings.Get_Log_File_Name_And_Location();
-                Assert.True(Wait_Until(() =>
-                {
-                    using (StreamReader Reader = new StreamReader(new FileStream(Log_File, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    Assert.True(Wait_Until(() =>
                     {
-                        string Log = Reader.ReadToEnd();
-                        return Log.Contains(" " + Event_Frame.TrimEnd()) && Log.Contains(" " + ACK_Frame);
-                    }
-                }));
-            }
+                        Messages.AddRange(Client_Service.Get_New_Messages_Recieved_From_Client());
+                        Rows.AddRange(Client_Service.Get_Server_Row_Data(100));
+                        return Messages.Count > 0 && Rows.Any(R => R.Is_Data_Recieved == false);
+                    }));
+
+                    Server_Message Message = (Server_Message)Assert.Single(Messages);
+                    Assert.Equal(IMEI, Message.Device_IMEI);
+                    Assert.Equal(6, Message.Message_Type);
+                    Assert.Equal(17u, Message.Message_Reference_Number);
+                    Assert.Equal(Event_Frame.TrimEnd(), Message.Message_Row_Data);
+                    Assert.Equal(DateTime.Now.Year, Message.Message_TimeStamp.Year);
+                    Assert.Equal(10, Message.EDT.Hour);
+                    Assert.Equal(5, Convert.ToInt32(Message.EID));
+                    Assert.Equal(32.1m, Convert.ToDecimal(Message.LAT));
+                    Assert.Equal(-70, Convert.ToInt32(Message.CSS));
+                    Assert.Equal(87.5m, Convert.ToDecimal(Message.PBAT));
+                    Ignition_Event Details = Assert.IsType<Ignition_Event>((object)Message.Message_Details);
+                    Assert.Equal(1, (byte)Details.Ignition_New_State);
+
+                    Assert.Contains(Rows, R => R.Is_Data_Recieved && R.Message_Data.Contains(Event_Frame));
+                    Assert.Contains(Rows, R => R.Is_Data_Recieved == false && R.Message_Data == ACK_Frame);
+
+                    string Log_File = AppSettings.Get_Log_File_Name_And_Location();
+                    Assert.True(Wait_Until(() =>
+                    {
+                        using (StreamReader Reader = new StreamReader(new FileStream(Log_File, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                        {
+                            string Log = Reader.ReadToEnd();
+                            return Log.Contains(" " + Event_Frame.TrimEnd()) && Log.Contains(" " + ACK_Frame);
+                        }
+                    }));
+                }
+            });
         }
 
         [Fact]
         public void Queued_Command_Goes_Out_After_Handshake_Is_Resent_And_Finished_By_ACK()
         {
-            string IMEI = "356000000000003";
-            Assert.True(Commands_Manager.Add_Request_Device_Location_Message(IMEI));
-            Assert.True(Commands_Manager.Add_Delete_Parking_DB_Message(IMEI));
-            List<Command_To_Send_To_Device_Object> Commands = Commands_Manager.Get_Device_All_Commands_To_Show_In_GUI(IMEI);
-            using (TcpClient Device = Connect_Device(Port))
+            On_Started_Server(() =>
             {
-                Device.ReceiveTimeout = 15000;
-                Send(Device, Frame(IMEI + ",101,1"));
-                Assert.Contains(",101,", Read_Line(Device));
-                Stopwatch Watch = Stopwatch.StartNew();
+                string IMEI = "356000000000003";
+                Assert.True(Commands_Manager.Add_Request_Device_Location_Message(IMEI));
+                Assert.True(Commands_Manager.Add_Delete_Parking_DB_Message(IMEI));
+                List<Command_To_Send_To_Device_Object> Commands = Commands_Manager.Get_Device_All_Commands_To_Show_In_GUI(IMEI);
+                using (TcpClient Device = Connect_Device(Port))
+                {
+                    Device.ReceiveTimeout = 15000;
+                    Send(Device, Frame(IMEI + ",101,1"));
+                    Assert.Contains(",101,", Read_Line(Device));
+                    Stopwatch Watch = Stopwatch.StartNew();
 
-                Assert.Equal(Commands[0].String_Command_Data, Read_Line(Device));
-                Assert.InRange(Watch.ElapsedMilliseconds, 250, 2000);
-                Assert.Equal(Command_To_Send_Status_Enum.Command_Sent_Wait_For_Response, Commands[0].Command_Status);
+                    Assert.Equal(Commands[0].String_Command_Data, Read_Line(Device));
+                    Assert.InRange(Watch.ElapsedMilliseconds, 250, 2000);
+                    Assert.Equal(Command_To_Send_Status_Enum.Command_Sent_Wait_For_Response, Commands[0].Command_Status);
 
-                Assert.Equal(Commands[0].String_Command_Data, Read_Line(Device));
-                Assert.InRange(Watch.ElapsedMilliseconds, 10000, 13000);
+                    Assert.Equal(Commands[0].String_Command_Data, Read_Line(Device));
+                    Assert.InRange(Watch.ElapsedMilliseconds, 10000, 13000);
 
-                // The ACK finishes the command and frees the send slot: the next command follows.
-                Send(Device, Frame(IMEI + ",2,2," + TRANSPORT + "10#" + Commands[0].Command_Reference_Number + "#1#0#"));
-                Assert.Equal(Commands[1].String_Command_Data, Read_Line(Device));
-                Assert.Equal(Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK, Commands[0].Command_Status);
-            }
+                    // The ACK finishes the command and frees the send slot: the next command follows.
+                    Send(Device, Frame(IMEI + ",2,2," + TRANSPORT + "10#" + Commands[0].Command_Reference_Number + "#1#0#"));
+                    Assert.Equal(Commands[1].String_Command_Data, Read_Line(Device));
+                    Assert.Equal(Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK, Commands[0].Command_Status);
+                }
+            });
         }
 
         [Fact]
         public void Parameter_And_Version_Replies_Finish_Their_Commands_And_Free_The_Send_Slot()
         {
-            string IMEI = "356000000000004";
-            Assert.True(Commands_Manager.Add_Read_Parameter_From_Device_Message(IMEI, 50));
-            Assert.True(Commands_Manager.Add_Read_Version_Message(IMEI));
-            List<Command_To_Send_To_Device_Object> Commands = Commands_Manager.Get_Device_All_Commands_To_Show_In_GUI(IMEI);
-            using (TcpClient Device = Connect_Device(Port))
+            On_Started_Server(() =>
             {
-                Send(Device, Frame(IMEI + ",101,1"));
-                Assert.Contains(",101,", Read_Line(Device));
+                string IMEI = "356000000000004";
+                Assert.True(Commands_Manager.Add_Read_Parameter_From_Device_Message(IMEI, 50));
+                Assert.True(Commands_Manager.Add_Read_Version_Message(IMEI));
+                List<Command_To_Send_To_Device_Object> Commands = Commands_Manager.Get_Device_All_Commands_To_Show_In_GUI(IMEI);
+                using (TcpClient Device = Connect_Device(Port))
+                {
+                    Send(Device, Frame(IMEI + ",101,1"));
+                    Assert.Contains(",101,", Read_Line(Device));
 
-                // The version read goes out only once the parameter reply has finished the first.
-                Assert.Equal(Commands[0].String_Command_Data, Read_Line(Device));
-                Send(Device, Frame(IMEI + ",3,2," + TRANSPORT + "1#50#30#"));
-                Assert.Equal(Commands[1].String_Command_Data, Read_Line(Device));
-                Assert.Equal(Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK, Commands[0].Command_Status);
+                    // The version read goes out only once the parameter reply has finished the first.
+                    Assert.Equal(Commands[0].String_Command_Data, Read_Line(Device));
+                    Send(Device, Frame(IMEI + ",3,2," + TRANSPORT + "1#50#30#"));
+                    Assert.Equal(Commands[1].String_Command_Data, Read_Line(Device));
+                    Assert.Equal(Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK, Commands[0].Command_Status);
 
-                Send(Device, Frame(IMEI + ",1,3," + TRANSPORT + "7#1.2.3#4#0#"));
-                Assert.True(Wait_Until(() => Commands[1].Command_Status == Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK));
-            }
+                    Send(Device, Frame(IMEI + ",1,3," + TRANSPORT + "7#1.2.3#4#0#"));
+                    Assert.True(Wait_Until(() => Commands[1].Command_Status == Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK));
+                }
+            });
         }
 
         [Fact]
         public void Stop_Closes_The_Clients_And_The_Port()
         {
-            using (TcpClient Device = Connect_Device(Port))
+            On_Started_Server(() =>
             {
-                Assert.True(Wait_Until(() => Client_Service.Get_Total_Connected_Clients() == 1));
+                using (TcpClient Device = Connect_Device(Port))
+                {
+                    Assert.True(Wait_Until(() => Client_Service.Get_Total_Connected_Clients() == 1));
 
-                Assert.True(Client_Service.Stop_TCP_Server());
+                    Assert.True(Client_Service.Stop_TCP_Server());
 
-                Assert.Equal(0, Client_Service.Get_Total_Connected_Clients());
-                Assert.Equal(-1, Device.GetStream().ReadByte());
-                Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", Port));
-            }
+                    Assert.Equal(0, Client_Service.Get_Total_Connected_Clients());
+                    Assert.Equal(-1, Device.GetStream().ReadByte());
+                    Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", Port));
+                }
+            });
         }
     }
 }
