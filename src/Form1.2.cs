@@ -550,6 +550,8 @@ namespace BLE_Server
                     Is_Bluetooth_Adaptor_Active = false;
                     Is_Connected_To_Adaptor = false;
                     Set_App_GUI(Set_GUI_Options_Enum.Set_GUI_While_Bluetooth_Server_Is_Not_Active);
+                    // The device grids' rows belong to the closed session.
+                    Prefrom_Disconnect_From_Bluetooth_Adaptor_Operations("");
                 }
             }
             catch (Exception ex)

@@ -160,6 +160,7 @@ namespace BLE_Server
             this.Start_Bluetooth_Scan_Button = new System.Windows.Forms.Button();
             this.Stop_Bluetooth_Scan_Button = new System.Windows.Forms.Button();
             this.Disconnect_From_All_Connected_Devices_Button = new System.Windows.Forms.Button();
+            this.Bluetooth_Message_TextBox = new System.Windows.Forms.TextBox();
             this.Send_Message_To_All_Devices_Over_Bluetooth_Button = new System.Windows.Forms.Button();
             this.Save_Bluetooth_Connected_Devices_Row_Data_Log_Button = new System.Windows.Forms.Button();
             this.Reset_Bluetooth_Data_From_GUI_Button = new System.Windows.Forms.Button();
@@ -1287,6 +1288,7 @@ namespace BLE_Server
             this.Adv_Grid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Adv_Grid.Name = "Adv_Grid";
             this.Adv_Grid.RowHeadersVisible = false;
+            this.Adv_Grid.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.On_Adv_Grid_Cell_Click);
             // 
             // Adv_Time_Column
             // 
@@ -1364,6 +1366,7 @@ namespace BLE_Server
             this.Connected_Devices_Grid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Connected_Devices_Grid.Name = "Connected_Devices_Grid";
             this.Connected_Devices_Grid.RowHeadersVisible = false;
+            this.Connected_Devices_Grid.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.On_Connected_Devices_Grid_Cell_Click);
             // 
             // Connected_MAC_Column
             // 
@@ -1474,6 +1477,7 @@ namespace BLE_Server
             this.Bluetooth_Buttons_Panel.Controls.Add(this.Start_Bluetooth_Scan_Button);
             this.Bluetooth_Buttons_Panel.Controls.Add(this.Stop_Bluetooth_Scan_Button);
             this.Bluetooth_Buttons_Panel.Controls.Add(this.Disconnect_From_All_Connected_Devices_Button);
+            this.Bluetooth_Buttons_Panel.Controls.Add(this.Bluetooth_Message_TextBox);
             this.Bluetooth_Buttons_Panel.Controls.Add(this.Send_Message_To_All_Devices_Over_Bluetooth_Button);
             this.Bluetooth_Buttons_Panel.Controls.Add(this.Save_Bluetooth_Connected_Devices_Row_Data_Log_Button);
             this.Bluetooth_Buttons_Panel.Controls.Add(this.Reset_Bluetooth_Data_From_GUI_Button);
@@ -1488,30 +1492,42 @@ namespace BLE_Server
             this.Start_Bluetooth_Scan_Button.AutoSize = true;
             this.Start_Bluetooth_Scan_Button.Name = "Start_Bluetooth_Scan_Button";
             this.Start_Bluetooth_Scan_Button.Text = "Start Scan";
+            this.Start_Bluetooth_Scan_Button.Click += new System.EventHandler(this.Start_Bluetooth_Scan_Button_Click);
             // 
             // Stop_Bluetooth_Scan_Button
             // 
             this.Stop_Bluetooth_Scan_Button.AutoSize = true;
             this.Stop_Bluetooth_Scan_Button.Name = "Stop_Bluetooth_Scan_Button";
             this.Stop_Bluetooth_Scan_Button.Text = "Stop Scan";
+            this.Stop_Bluetooth_Scan_Button.Click += new System.EventHandler(this.Stop_Bluetooth_Scan_Button_Click);
             // 
             // Disconnect_From_All_Connected_Devices_Button
             // 
             this.Disconnect_From_All_Connected_Devices_Button.AutoSize = true;
             this.Disconnect_From_All_Connected_Devices_Button.Name = "Disconnect_From_All_Connected_Devices_Button";
             this.Disconnect_From_All_Connected_Devices_Button.Text = "Disconnect All";
+            this.Disconnect_From_All_Connected_Devices_Button.Click += new System.EventHandler(this.Disconnect_From_All_Connected_Devices_Button_Click);
+            // 
+            // Bluetooth_Message_TextBox
+            // 
+            // The message the Send buttons send, as text or as hex bytes (e.g. 0102AB) per View_Bluetooth_Row_Data_As_Text_CheckBox.
+            this.Bluetooth_Message_TextBox.Margin = new System.Windows.Forms.Padding(20, 5, 3, 3);
+            this.Bluetooth_Message_TextBox.Name = "Bluetooth_Message_TextBox";
+            this.Bluetooth_Message_TextBox.Size = new System.Drawing.Size(200, 20);
             // 
             // Send_Message_To_All_Devices_Over_Bluetooth_Button
             // 
             this.Send_Message_To_All_Devices_Over_Bluetooth_Button.AutoSize = true;
             this.Send_Message_To_All_Devices_Over_Bluetooth_Button.Name = "Send_Message_To_All_Devices_Over_Bluetooth_Button";
             this.Send_Message_To_All_Devices_Over_Bluetooth_Button.Text = "Send To All Devices";
+            this.Send_Message_To_All_Devices_Over_Bluetooth_Button.Click += new System.EventHandler(this.Send_Message_To_All_Devices_Over_Bluetooth_Button_Click);
             // 
             // Save_Bluetooth_Connected_Devices_Row_Data_Log_Button
             // 
             this.Save_Bluetooth_Connected_Devices_Row_Data_Log_Button.AutoSize = true;
             this.Save_Bluetooth_Connected_Devices_Row_Data_Log_Button.Name = "Save_Bluetooth_Connected_Devices_Row_Data_Log_Button";
             this.Save_Bluetooth_Connected_Devices_Row_Data_Log_Button.Text = "Save Row Data Log";
+            this.Save_Bluetooth_Connected_Devices_Row_Data_Log_Button.Click += new System.EventHandler(this.Save_Bluetooth_Connected_Devices_Row_Data_Log_Button_Click);
             // 
             // Reset_Bluetooth_Data_From_GUI_Button
             // 
@@ -1519,6 +1535,7 @@ namespace BLE_Server
             this.Reset_Bluetooth_Data_From_GUI_Button.Margin = new System.Windows.Forms.Padding(3, 3, 20, 3);
             this.Reset_Bluetooth_Data_From_GUI_Button.Name = "Reset_Bluetooth_Data_From_GUI_Button";
             this.Reset_Bluetooth_Data_From_GUI_Button.Text = "Clear";
+            this.Reset_Bluetooth_Data_From_GUI_Button.Click += new System.EventHandler(this.Reset_Bluetooth_Data_From_GUI_Button_Click);
             // 
             // Bluetooth_Auto_Scroll_Row_Data_CheckBox
             // 
@@ -1552,6 +1569,10 @@ namespace BLE_Server
             // Refresh_Data_Timer
             // 
             this.Refresh_Data_Timer.Tick += new System.EventHandler(this.On_Refresh_Data_Timer_Tick);
+            // 
+            // Bluetooth_Timer
+            // 
+            this.Bluetooth_Timer.Tick += new System.EventHandler(this.On_Bluetooth_Timer_Tick);
             // 
             // Form1
             // 
@@ -1791,6 +1812,7 @@ namespace BLE_Server
         private System.Windows.Forms.Button Start_Bluetooth_Scan_Button;
         private System.Windows.Forms.Button Stop_Bluetooth_Scan_Button;
         private System.Windows.Forms.Button Disconnect_From_All_Connected_Devices_Button;
+        private System.Windows.Forms.TextBox Bluetooth_Message_TextBox;
         private System.Windows.Forms.Button Send_Message_To_All_Devices_Over_Bluetooth_Button;
         private System.Windows.Forms.Button Save_Bluetooth_Connected_Devices_Row_Data_Log_Button;
         private System.Windows.Forms.Button Reset_Bluetooth_Data_From_GUI_Button;

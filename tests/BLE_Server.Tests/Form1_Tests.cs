@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -6,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using BLE_Server;
 using BLE_Server.BLE2LIN;
+using BLE2Lin_PC_Interface;
 using Xunit;
 
 namespace BLE_Server.Tests
@@ -178,6 +180,42 @@ namespace BLE_Server.Tests
                     string[] Shown = Details.Rows.Cast<DataGridViewRow>().Skip(21).SelectMany(Row => new[] { (string)Row.Cells[0].Value, (string)Row.Cells[1].Value }).ToArray();
                     Assert.Subset(Shown.ToHashSet(), Event_Rows[i].ToHashSet());
                 }
+            });
+        }
+
+        [Fact]
+        public void Adaptor_Messages_Land_In_Their_Grids_On_The_Bluetooth_Timer()
+        {
+            BLE_Device_Details Device = new BLE_Device_Details { MAC_Address = new byte[] { 0xAA, 0xBB, 0xCC, 0xDD, 0xEE, 0xFF }, MAC_Address_Str = "AA:BB:CC:DD:EE:FF", Uniqe_Device_ID = 0xCCDDEEFF };
+
+            On_Running_Program(Form =>
+            {
+                // As the library does: its event raised on its own reading thread, then the window's timer ticks.
+                Action<object> Raise_And_Tick = Message =>
+                {
+                    BLE2Lin_Processer.Adaptor_Messages_Event_Handler Handler = (BLE2Lin_Processer.Adaptor_Messages_Event_Handler)typeof(BLE2Lin_Processer)
+                        .GetField("On_Adaptor_New_Message", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                    Thread Reading_Thread = new Thread(() => Handler(Message));
+                    Reading_Thread.Start();
+                    Reading_Thread.Join();
+                    Call(Form, "On_Bluetooth_Timer_Tick", null, EventArgs.Empty);
+                };
+                DataGridView Adv_Grid = Control_Of<DataGridView>(Form, "Adv_Grid");
+                DataGridView Connected_Devices_Grid = Control_Of<DataGridView>(Form, "Connected_Devices_Grid");
+                DataGridView Row_Data_Grid = Control_Of<DataGridView>(Form, "Row_Data_Grid");
+
+                Raise_And_Tick(new Advertising_Data_Message { BLE_Device = Device, Rssi = -60, Advertising_Type_Bitmask = 1, Advertising_Data = new List<byte> { 0x02, 0x01, 0x06 } });
+                Assert.Equal(1, Adv_Grid.RowCount);
+                Assert.Equal(new object[] { "-60", "AA:BB:CC:DD:EE:FF", "Connect To Device...", "02 01 06 " }, Adv_Grid.Rows[0].Cells.Cast<DataGridViewCell>().Skip(1).Take(4).Select(Cell => Cell.Value));
+
+                Raise_And_Tick(new Device_Connected_Message { BLE_Device = Device });
+                Assert.Equal(0, Adv_Grid.RowCount);
+                Assert.Equal(1, Connected_Devices_Grid.RowCount);
+                Assert.Equal("AA:BB:CC:DD:EE:FF", Connected_Devices_Grid.Rows[0].Cells[0].Value);
+
+                Raise_And_Tick(new Data_Recieved_Message { BLE_Device = Device, Data = new List<byte> { 0x65, 0x01, 0x2C } });
+                Assert.Equal(1, Row_Data_Grid.RowCount);
+                Assert.Equal(new object[] { "AA:BB:CC:DD:EE:FF", "Recieved", "65 01 2C " }, Row_Data_Grid.Rows[0].Cells.Cast<DataGridViewCell>().Skip(1).Select(Cell => Cell.Value));
             });
         }
     }
