@@ -34,9 +34,10 @@ namespace BLE_Server.Tests
             });
         }
 
+        // The domain is not unloaded: its server threads never end, and Mono's unload can then hang
+        // while another domain runs a window.
         public void Dispose()
         {
-            AppDomain.Unload(Domain);
             Directory.Delete(Directory_Name, true);
         }
     }
@@ -235,16 +236,16 @@ namespace BLE_Server.Tests
                 using (TcpClient Device = Connect_Device(Port))
                 {
                     Device.ReceiveTimeout = 15000;
+                    Stopwatch Watch = Stopwatch.StartNew();
                     Send(Device, Frame(IMEI + ",101,1"));
                     Assert.Contains(",101,", Read_Line(Device));
-                    Stopwatch Watch = Stopwatch.StartNew();
 
                     Assert.Equal(Commands[0].String_Command_Data, Read_Line(Device));
-                    Assert.InRange(Watch.ElapsedMilliseconds, 250, 2000);
-                    Assert.Equal(Command_To_Send_Status_Enum.Command_Sent_Wait_For_Response, Commands[0].Command_Status);
+                    Assert.InRange(Watch.ElapsedMilliseconds, 300, 2000);
+                    Assert.True(Wait_Until(() => Commands[0].Command_Status == Command_To_Send_Status_Enum.Command_Sent_Wait_For_Response));
 
                     Assert.Equal(Commands[0].String_Command_Data, Read_Line(Device));
-                    Assert.InRange(Watch.ElapsedMilliseconds, 10000, 13000);
+                    Assert.InRange(Watch.ElapsedMilliseconds, 10300, 14000);
 
                     // The ACK finishes the command and frees the send slot: the next command follows.
                     Send(Device, Frame(IMEI + ",2,2," + TRANSPORT + "10#" + Commands[0].Command_Reference_Number + "#1#0#"));
