@@ -493,6 +493,9 @@ namespace BLE_Server
             {
                 if (!Is_Serail_Server_Active)
                 {
+                    // A notice left from an earlier failed start would stop this session on its
+                    // first tick.
+                    Serial_Comm_Notifications_Queue.Clear();
                     if (Serial_Communication_Manager.Connect(Comm_Ports_ComboBox.Text))
                     {
                         Check_If_Need_To_Save_Server_Data();

@@ -22,7 +22,7 @@ namespace BLE_Server
         {
             #region Comm GUI & Leds Setup
 
-            // The RX and TX LEDs are reset to gray and hidden on every call; only the serial-off
+            // The RX and TX LEDs are reset to gray and hidden on every call; only the serial-active
             // and Bluetooth-active branches show them again.
             Led_RX.BackColor = Color.Gray;
             Led_TX.BackColor = Color.Gray;
@@ -104,6 +104,8 @@ namespace BLE_Server
                 Comm_Ports_ComboBox.Enabled = false;
                 Start_TCP_Server_Button.Enabled = false;
                 Start_Stop_Bluetooth_Monitor_Button.Enabled = false;
+                Led_RX.Visible = true;
+                Led_TX.Visible = true;
                 #endregion
 
                 Enable_Disable_Global_Operations_Buttons(true, "Server Status: Server Is Runing(Serial Communication)");
@@ -121,11 +123,9 @@ namespace BLE_Server
                 Start_Serial_Server_Button.Text = "Start Serial Server";
                 Start_Serial_Server_Button.Image = Images_Array.Images[0];
 
-                Server_Port_Numeric.Enabled = true;
+                Comm_Ports_ComboBox.Enabled = true;
                 Start_TCP_Server_Button.Enabled = true;
                 Start_Stop_Bluetooth_Monitor_Button.Enabled = true;
-                Led_RX.Visible = true;
-                Led_TX.Visible = true;
                 #endregion
 
                 Enable_Disable_Global_Operations_Buttons(false, "Server Status: Server Is Off");
@@ -307,6 +307,8 @@ namespace BLE_Server
                 // The mode is cleared first, so Get_Clients_List_To_Send_Command refuses to send
                 // while shutdown is still in progress.
                 App_Working_Mode = Application_Working_Modes_Enum.Application_Is_Not_Active;
+                // The serial link is closed below, so the next click of its button starts it again.
+                Is_Serail_Server_Active = false;
 
                 Set_App_GUI(Set_GUI_Options_Enum.Set_GUI_While_All_Servers_Off);
 

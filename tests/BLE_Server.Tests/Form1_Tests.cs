@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -217,6 +219,54 @@ namespace BLE_Server.Tests
                 Assert.Equal(1, Row_Data_Grid.RowCount);
                 Assert.Equal(new object[] { "AA:BB:CC:DD:EE:FF", "Recieved", "65 01 2C " }, Row_Data_Grid.Rows[0].Cells.Cast<DataGridViewCell>().Skip(1).Select(Cell => Cell.Value));
             });
+        }
+
+        [Fact]
+        public void Serial_Server_Starts_After_A_Failed_Start_Or_A_Lost_Link_Shows_Its_LEDs_And_Stops_With_The_Port_Free()
+        {
+            // The port is a socat pty pair (the serial_pty shim preloaded lets it open).
+            string Port = "/tmp/form1_test_" + Process.GetCurrentProcess().Id;
+            Process Socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + Port + "_device") { UseShellExecute = false });
+            for (int i = 0; i < 100 && !File.Exists(Port); i++)
+                Thread.Sleep(50);
+            try
+            {
+                // Throws at once without the shim, where the button would show a message box.
+                new System.IO.Ports.SerialPort(Port + "_device").Open();
+                On_Running_Program(Form =>
+                {
+                    ComboBox Ports = Control_Of<ComboBox>(Form, "Comm_Ports_ComboBox");
+                    Button Start = Control_Of<Button>(Form, "Start_Serial_Server_Button");
+                    Action Tick = () => Call(Form, "On_Refresh_Data_Timer_Tick", null, EventArgs.Empty);
+
+                    // A failed start leaves its notice (the button would then show a message box).
+                    Assert.False(Serial_Communication_Manager.Connect(Port + "_missing"));
+                    Ports.Text = Port;
+                    Start.PerformClick();
+                    Tick();
+                    Assert.Equal("Stop Serial Server", Start.Text);
+                    Assert.True(Control_Of<Label>(Form, "Led_RX").Visible);
+
+                    // A lost link stops the server; the next click starts it again.
+                    Call(Form, "On_New_Notification_Recieved_From_Serial_Comm", new Serial_Communication_Notification(true, true, "Lost"));
+                    Tick();
+                    Assert.Equal("Start Serial Server", Start.Text);
+                    Start.PerformClick();
+                    Assert.Equal("Stop Serial Server", Start.Text);
+
+                    Start.PerformClick();
+                    Assert.Equal("Start Serial Server", Start.Text);
+                    Assert.True(Ports.Enabled);
+                    Assert.False(Control_Of<Label>(Form, "Led_RX").Visible);
+                });
+            }
+            finally
+            {
+                Socat.Kill();
+                Socat.WaitForExit();
+                File.Delete(Port);
+                File.Delete(Port + "_device");
+            }
         }
     }
 }
