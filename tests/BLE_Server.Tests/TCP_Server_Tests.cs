@@ -31,6 +31,9 @@ namespace BLE_Server.Tests
             {
                 Commands_Manager.Init();
                 Assert.True(Client_Service.Init_Client_Service());
+                // The pool is shared by the whole test process, where every started window's service also holds
+                // its never-ending loops: enough threads so that this server's loops start at once.
+                ThreadPool.SetMinThreads(100, 100);
             });
         }
 
