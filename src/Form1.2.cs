@@ -476,6 +476,8 @@ namespace BLE_Server
                     // On stop, the GUI state is reset before the TCP server is shut down.
                     Total_Messages_Recieved = 0;
                     Device_Connected_To_Server_Label.Text = "Disconnected";
+                    // The timer is stopped, so no tick turns the last count's green to red.
+                    Device_Connected_To_Server_Label.ForeColor = Color.Red;
                     Client_Service.Stop_TCP_Server();
                 }
             }

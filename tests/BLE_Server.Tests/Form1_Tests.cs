@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -98,6 +101,39 @@ namespace BLE_Server.Tests
                 Assert.Equal("Disconnected", Control_Of<Label>(Form, "Device_Connected_To_Server_Label").Text);
                 Assert.Equal(8, Control_Of<CheckedListBox>(Form, "Messages_Types_Filter").CheckedItems.Count);
                 Assert.Equal("View All Clients Messages", Control_Of<ComboBox>(Form, "Clients_IDs_Filter_ComboBox").Text);
+            });
+        }
+
+        [Fact]
+        public void TCP_Server_Starts_On_The_Port_Box_Port_Counts_A_Device_And_Stops_Disconnected_In_Red()
+        {
+            On_Running_Program(Form =>
+            {
+                TcpListener Probe = new TcpListener(IPAddress.Loopback, 0);
+                Probe.Start();
+                int Port = ((IPEndPoint)Probe.LocalEndpoint).Port;
+                Probe.Stop();
+                Button Start = Control_Of<Button>(Form, "Start_TCP_Server_Button");
+                Label Connected = Control_Of<Label>(Form, "Device_Connected_To_Server_Label");
+
+                Control_Of<NumericUpDown>(Form, "Server_Port_Numeric").Value = Port;
+                Start.PerformClick();
+                using (TcpClient Device = new TcpClient("127.0.0.1", Port))
+                {
+                    Stopwatch Watch = Stopwatch.StartNew();
+                    while (Connected.Text != "1 Devices Connected" && Watch.ElapsedMilliseconds < 5000)
+                    {
+                        Call(Form, "On_Refresh_Data_Timer_Tick", null, EventArgs.Empty);
+                        Thread.Sleep(20);
+                    }
+                    Assert.Equal(Color.LimeGreen, Connected.ForeColor);
+
+                    // The count is no longer refreshed once the server is off.
+                    Start.PerformClick();
+                    Assert.Equal("Start TCP Server", Start.Text);
+                    Assert.Equal("Disconnected", Connected.Text);
+                    Assert.Equal(Color.Red, Connected.ForeColor);
+                }
             });
         }
 
