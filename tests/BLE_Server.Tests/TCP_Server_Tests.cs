@@ -49,6 +49,8 @@ namespace BLE_Server.Tests
     /// Each test runs in the server's domain on a server started on a free loopback port; a
     /// TcpClient plays the device.
     /// </summary>
+    // Not beside the windows' tests: each started window's service resets the pool's thread minimum.
+    [Collection("Commands_Manager")]
     public class TCP_Server_Tests : IClassFixture<TCP_Server_Domain>
     {
         private const string TRANSPORT = "14/12/2026 10:00:00#5#14/12/2026 10:00:00#1#1#0#32.100000#034.800000#90#7#-70#425#100#2001#12.450#87.500#";
