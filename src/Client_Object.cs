@@ -605,7 +605,7 @@ namespace BLE_Server
                     {
                         Update_Server_Row_Data(Data, false);
                         Write_Debug_Message("Real Sending Message ==> " + Data);
-                        if (Send_Buffer_To_Client_Socket(System.Text.Encoding.Default.GetBytes(Data)) == true)
+                        if (Send_Buffer_To_Client_Socket(System.Text.Encoding.GetEncoding(28591).GetBytes(Data)) == true)
                         {
                             return true;
                         }

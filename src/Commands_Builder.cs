@@ -763,10 +763,10 @@ namespace BLE_Server
                         }
                     }
 
-                    // Encoding.Default depends on the system code page, so a byte above 127 may
-                    // not come back as the same character.
+                    // ISO-8859-1 (code page 28591) turns each byte 0-255 into the character of the
+                    // same value, so a byte above 127 comes back as itself.
                     if (Temp_Fixed_Bytes.Count > 0)
-                        return Encoding.Default.GetString(Temp_Fixed_Bytes.ToArray());
+                        return Encoding.GetEncoding(28591).GetString(Temp_Fixed_Bytes.ToArray());
                 }
                 catch
                 { }

@@ -13,7 +13,7 @@ namespace BLE_Server.Tests
         private static readonly byte[] DAT_Data = Enumerable.Range(1, 10).Select(Value => (byte)Value).ToArray();
         private static readonly byte[] BIN_Data = Enumerable.Range(0, 300).Select(Value => (byte)Value).ToArray();
 
-        private static string Make_ZIP(bool With_BIN, bool With_TYP)
+        internal static string Make_ZIP(bool With_BIN, bool With_TYP)
         {
             string ZIP_File = Path.Combine(Path.GetTempPath(), "serial_test_firmware_" + With_BIN + With_TYP + ".zip");
             File.Delete(ZIP_File);

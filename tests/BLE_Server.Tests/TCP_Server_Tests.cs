@@ -287,6 +287,47 @@ namespace BLE_Server.Tests
         }
 
         [Fact]
+        public void Firmware_Packets_Reach_The_Device_Byte_For_Byte_And_Its_ACKs_Finish_Them()
+        {
+            On_Started_Server(() =>
+            {
+                string IMEI = "356000000000005";
+                DFU_Manager_Object DFU_Manager = new DFU_Manager_Object();
+                byte Hardware_Type = 0;
+                Assert.True(BLE_FirmWare_Parser.Try_To_Parse_ZIP_File(BLE_FirmWare_Parser_Tests.Make_ZIP(true, true), true, ref DFU_Manager, ref Hardware_Type));
+                foreach (DFU_Packet_Object Packet in DFU_Manager.Commands_List)
+                {
+                    Assert.True(Commands_Manager.Add_Message_To_Send_To_All_Clients(new List<string> { IMEI }, Messages_Types_Enum.FIRMWARE_PACKET_MESSAGE, Packet.Get_Firmware_Packet_Array(), true));
+                }
+                List<Command_To_Send_To_Device_Object> Commands = Commands_Manager.Get_Device_All_Commands_To_Show_In_GUI(IMEI);
+                using (TcpClient Device = Connect_Device(Port))
+                {
+                    Send(Device, Frame(IMEI + ",101,1"));
+                    Assert.Contains(",101,", Read_Line(Device));
+                    for (int i = 0; i < Commands.Count; i++)
+                    {
+                        // The device's unescaping: 16 and 1-5 stand for 13, 10, 0, 17, 19; 16 16, "$$" and "**" for one.
+                        string Line = Read_Line(Device);
+                        List<byte> Data = new List<byte>();
+                        int j = 1;
+                        for (; Line[j] != '*' || Line[j + 1] == '*'; j++)
+                        {
+                            if (Line[j] == 16 && Line[j + 1] != 16)
+                                Data.Add(new byte[] { 13, 10, 0, 17, 19 }[Line[++j] - 1]);
+                            else
+                                Data.Add((byte)Line[(Line[j] == 16 || Line[j] == '$' || Line[j] == '*') ? j++ : j]);
+                        }
+                        byte[] Header = Encoding.ASCII.GetBytes("SRV" + IMEI + ",104," + Commands[i].Command_Reference_Number + ",");
+                        Assert.Equal(Header.Concat(DFU_Manager.Commands_List[i].Get_Firmware_Packet_Array()), Data);
+                        Assert.Equal((Data.Sum(B => (int)B) & 0xFF).ToString("X2") + "\r\n", Line.Substring(j + 1));
+                        Send(Device, Frame(IMEI + ",2," + (i + 2) + "," + TRANSPORT + "10#" + Commands[i].Command_Reference_Number + "#0#0#"));
+                    }
+                    Assert.True(Wait_Until(() => Commands.All(Command => Command.Command_Status == Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK)));
+                }
+            });
+        }
+
+        [Fact]
         public void Stop_Closes_The_Clients_And_The_Port()
         {
             On_Started_Server(() =>
