@@ -941,6 +941,10 @@ namespace BLE_Server
             }
         }
         
+        // Set while the stored list is redrawn. A new client met in the redraw refreshes the client
+        // list, whose reset of the IMEI filter must not start a second redraw inside this one.
+        private bool Is_Adding_All_Messages_To_GUI = false;
+
         /// <summary>
         /// Clears the event grid, details, accident view, counter and map, then replays the stored
         /// list through the same path used for live messages. The filters are applied again, so
@@ -948,6 +952,9 @@ namespace BLE_Server
         /// </summary>
         private void Add_All_Messages_To_GUI()
         {
+            if (Is_Adding_All_Messages_To_GUI == true)
+                return;
+            Is_Adding_All_Messages_To_GUI = true;
             Event_Details_Grid.Rows.Clear();
             Grid.Rows.Clear();
             Reset_Accident_From_GUI();
@@ -965,6 +972,7 @@ namespace BLE_Server
                     Try_To_Add_New_Message_To_GUI(Server_Incoming_Messages_List[i]);
                 }
             }
+            Is_Adding_All_Messages_To_GUI = false;
 
             Grid.Update();
             Grid.Refresh();

@@ -30,12 +30,13 @@ namespace BLE_Server
                     // The order of fields 0 to 20 is the layout that
                     // Get_Server_Message_From_Log_File reads by index. Adding, removing or
                     // reordering a field here needs the same change there, and old log files will
-                    // then read wrongly.
+                    // then read wrongly. Field 4, the raw frame, may itself hold '#' (every TCP
+                    // frame does), so it is written with '|' in its place to keep the field count.
                     Data += (Global_Functions.Get_TimeStamp_Object_As_String(Message.Message_TimeStamp) + "#"); // 0
                     Data += (Message.Device_IMEI + "#");    // 1 
                     Data += (Message.Message_Reference_Number.ToString() + "#");    // 2
                     Data += (Message.Message_Type.ToString() + "#");    // 3
-                    Data += (Message.Message_Row_Data + "#");    // 4
+                    Data += (Message.Message_Row_Data.Replace('#', '|') + "#");    // 4
 
                     Data += (Global_Functions.Get_EDT_Object_As_String(Message.EDT) + "#");    // 5
                     Data += (Global_Functions.Get_Byte_Object_As_String(Message.EID) + "#"); // 6

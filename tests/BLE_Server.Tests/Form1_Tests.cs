@@ -222,6 +222,76 @@ namespace BLE_Server.Tests
         }
 
         [Fact]
+        public void Saved_Log_Of_Two_Devices_Replays_On_A_Fresh_Start_Each_Message_Once_With_Its_Details_And_BlackBox()
+        {
+            string Log_File = Path.Combine(Path.GetTempPath(), "form1_test_" + Process.GetCurrentProcess().Id + ".Log");
+            Func<Form1, string, object> Field = (Form, Name) => typeof(Form1).GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+            string[] Device_A = { "5#1#", "12#32.100000#034.800000#14/12/2026 09:00:00#0#", "19#3#1#", "13#100#-200#300#" };
+            // Three black-box packets of 20 samples, the last one flagged; sample j of packet k has X = 100 * k + j.
+            string[] Device_B = Enumerable.Range(1, 3).Select(k => "15#" + k + "#20#" + (k == 3 ? 1 : 0) + "#" +
+                string.Concat(Enumerable.Range(0, 20).Select(j => (100 * k + j) + ",-5,6,7,8,9^")) + "#").ToArray();
+            List<Tuple<string, Type>> Live = new List<Tuple<string, Type>>();
+
+            // Live traffic through the window's TCP server, saved by the window's log writer. Device B's black box makes
+            // it known while the file is read; device A is new only in the replay's redraw.
+            On_Running_Program(Form =>
+            {
+                TcpListener Probe = new TcpListener(IPAddress.Loopback, 0);
+                Probe.Start();
+                int Port = ((IPEndPoint)Probe.LocalEndpoint).Port;
+                Probe.Stop();
+                Control_Of<NumericUpDown>(Form, "Server_Port_Numeric").Value = Port;
+                Control_Of<Button>(Form, "Start_TCP_Server_Button").PerformClick();
+                List<Server_Message> Incoming = (List<Server_Message>)Field(Form, "Server_Incoming_Messages_List");
+                foreach (Tuple<string, string[]> Device in new[] { Tuple.Create("356000000000302", Device_B), Tuple.Create("356000000000301", Device_A) })
+                {
+                    using (TcpClient Client = new TcpClient("127.0.0.1", Port))
+                    {
+                        int Expected = Incoming.Count + 1 + Device.Item2.Length + (Device.Item2 == Device_B ? 1 : 0);
+                        string Frames = TCP_Server_Tests.Frame(Device.Item1 + ",101,1") + string.Concat(Device.Item2.Select((Details, i) => TCP_Server_Tests.Frame(Device.Item1 + ",6," + (i + 2) + "," + TCP_Server_Tests.TRANSPORT + Details)));
+                        Client.GetStream().Write(Frames.Select(C => (byte)C).ToArray(), 0, Frames.Length);
+                        Stopwatch Watch = Stopwatch.StartNew();
+                        while (Incoming.Count < Expected && Watch.ElapsedMilliseconds < 5000)
+                        {
+                            Call(Form, "On_Refresh_Data_Timer_Tick", null, EventArgs.Empty);
+                            Thread.Sleep(20);
+                        }
+                    }
+                }
+                Control_Of<Button>(Form, "Start_TCP_Server_Button").PerformClick();
+                Live.AddRange(Incoming.Select(Message => Tuple.Create(Message.Message_Row_Data, Message.Message_Details == null ? null : (Type)Message.Message_Details.GetType())));
+                typeof(Form1).GetField("SaveFileName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, Log_File);
+                Call(Form, "Save_Events_Log", false);
+            });
+
+            // A fresh start replays the file as Open Log File does.
+            On_Running_Program(Form =>
+            {
+                Call(Form, "Reset_Data_From_GUI");
+                List<Server_Message> Incoming = (List<Server_Message>)Field(Form, "Server_Incoming_Messages_List");
+                foreach (string Line in File.ReadAllLines(Log_File))
+                {
+                    Server_Message Message = LogFile_Utils.Get_Server_Message_From_Log_File(Line);
+                    if (Message != null)
+                    {
+                        Call(Form, "Try_To_Add_BlackBox_Data", Message);
+                        Incoming.Add(Message);
+                    }
+                }
+                Call(Form, "Add_All_Messages_To_GUI");
+
+                List<Server_Message> Rows = Control_Of<DataGridView>(Form, "Grid").Rows.Cast<DataGridViewRow>().Select(Row => (Server_Message)Row.Cells[5].Value).ToList();
+                Assert.Equal(10, Live.Count);
+                Assert.Equal(Live.Count, Rows.Count);
+                Assert.Equal(Live.Where(Message => Message.Item1 != "Accident BlackBox Data").Select(Message => Tuple.Create(Message.Item1.Replace('#', '|'), Message.Item2)),
+                             Rows.Where(Message => Message.Message_Row_Data != "Accident BlackBox Data").Select(Message => Tuple.Create(Message.Message_Row_Data, Message.Message_Details == null ? null : (Type)Message.Message_Details.GetType())));
+                Client_BlackBox_Data_Object BlackBox = Assert.Single(Rows.Select(Message => (object)Message.Message_Details).OfType<Client_BlackBox_Data_Object>());
+                Assert.Equal(Enumerable.Range(1, 3).SelectMany(k => Enumerable.Range(100 * k, 20)), BlackBox.BlackBox_Packets_List.SelectMany(Packet => Packet.Packet_Samples_List).Select(Sample => (int)Sample.Acc_X_Val));
+            });
+            File.Delete(Log_File);
+        }
+
+        [Fact]
         public void Adaptor_Messages_Land_In_Their_Grids_On_The_Bluetooth_Timer()
         {
             BLE_Device_Details Device = new BLE_Device_Details { MAC_Address = new byte[] { 0xAA, 0xBB, 0xCC, 0xDD, 0xEE, 0xFF }, MAC_Address_Str = "AA:BB:CC:DD:EE:FF", Uniqe_Device_ID = 0xCCDDEEFF };

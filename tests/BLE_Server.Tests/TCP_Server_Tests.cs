@@ -53,7 +53,7 @@ namespace BLE_Server.Tests
     [Collection("Commands_Manager")]
     public class TCP_Server_Tests : IClassFixture<TCP_Server_Domain>
     {
-        private const string TRANSPORT = "14/12/2026 10:00:00#5#14/12/2026 10:00:00#1#1#0#32.100000#034.800000#90#7#-70#425#100#2001#12.450#87.500#";
+        internal const string TRANSPORT = "14/12/2026 10:00:00#5#14/12/2026 10:00:00#1#1#0#32.100000#034.800000#90#7#-70#425#100#2001#12.450#87.500#";
         private readonly AppDomain Domain;
         // Set in the server's domain for each test.
         private static ushort Port;
@@ -95,7 +95,7 @@ namespace BLE_Server.Tests
         }
 
         // "$SLU" + payload + "*" + the 8-bit sum of "SLU" and the payload.
-        private static string Frame(string Payload)
+        internal static string Frame(string Payload)
         {
             byte Sum = 0;
             foreach (char C in "SLU" + Payload)
