@@ -225,7 +225,7 @@ namespace BLE_Server.Tests
         public void Saved_Log_Of_Two_Devices_Replays_On_A_Fresh_Start_Each_Message_Once_With_Its_Details_And_BlackBox()
         {
             string Log_File = Path.Combine(Path.GetTempPath(), "form1_test_" + Process.GetCurrentProcess().Id + ".Log");
-            Func<Form1, string, object> Field = (Form, Name) => typeof(Form1).GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+            Func<string, FieldInfo> Field = Name => typeof(Form1).GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic);
             string[] Device_A = { "5#1#", "12#32.100000#034.800000#14/12/2026 09:00:00#0#", "19#3#1#", "13#100#-200#300#" };
             // Three black-box packets of 20 samples, the last one flagged; sample j of packet k has X = 100 * k + j.
             string[] Device_B = Enumerable.Range(1, 3).Select(k => "15#" + k + "#20#" + (k == 3 ? 1 : 0) + "#" +
@@ -242,7 +242,7 @@ namespace BLE_Server.Tests
                 Probe.Stop();
                 Control_Of<NumericUpDown>(Form, "Server_Port_Numeric").Value = Port;
                 Control_Of<Button>(Form, "Start_TCP_Server_Button").PerformClick();
-                List<Server_Message> Incoming = (List<Server_Message>)Field(Form, "Server_Incoming_Messages_List");
+                List<Server_Message> Incoming = (List<Server_Message>)Field("Server_Incoming_Messages_List").GetValue(Form);
                 foreach (Tuple<string, string[]> Device in new[] { Tuple.Create("356000000000302", Device_B), Tuple.Create("356000000000301", Device_A) })
                 {
                     using (TcpClient Client = new TcpClient("127.0.0.1", Port))
@@ -260,7 +260,7 @@ namespace BLE_Server.Tests
                 }
                 Control_Of<Button>(Form, "Start_TCP_Server_Button").PerformClick();
                 Live.AddRange(Incoming.Select(Message => Tuple.Create(Message.Message_Row_Data, Message.Message_Details == null ? null : (Type)Message.Message_Details.GetType())));
-                typeof(Form1).GetField("SaveFileName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, Log_File);
+                Field("SaveFileName").SetValue(Form, Log_File);
                 Call(Form, "Save_Events_Log", false);
             });
 
@@ -268,7 +268,7 @@ namespace BLE_Server.Tests
             On_Running_Program(Form =>
             {
                 Call(Form, "Reset_Data_From_GUI");
-                List<Server_Message> Incoming = (List<Server_Message>)Field(Form, "Server_Incoming_Messages_List");
+                List<Server_Message> Incoming = (List<Server_Message>)Field("Server_Incoming_Messages_List").GetValue(Form);
                 foreach (string Line in File.ReadAllLines(Log_File))
                 {
                     Server_Message Message = LogFile_Utils.Get_Server_Message_From_Log_File(Line);
