@@ -83,6 +83,12 @@ namespace BLE_Server
             {
                 LastErr = Ex.Message;
             }
+            finally
+            {
+                // The extracted files are removed on every path, a failed one included.
+                if (Directory.Exists(Temporary_Directory))
+                    Directory.Delete(Temporary_Directory, true);
+            }
 
             return false;
         }

@@ -74,15 +74,19 @@ namespace BLE_Server
         {
             try
             {
+                // The queues are created in Init_Client_Service; Start before Init throws, and
+                // the catch turns that into a false result. They are cleared before the listener
+                // starts, so a client that connects at once is kept and counted.
+                lock (Clients_Queue)
+                {
+                    Clients_Queue.Clear();
+                }
+                Incoming_Messages_List_Queue.Clear();
+                Server_RowData_Queue.Clear();
+                Server_Total_Active_Clients = 0;
+                Total_Server_Errors_Cnt = 0;
                 if (Listener_Manager.Start_Listener_Manager(Server_Port))
                 {
-                    // The queues are created in Init_Client_Service; Start before Init throws, and
-                    // the catch turns that into a false result.
-                    Clients_Queue.Clear();
-                    Incoming_Messages_List_Queue.Clear();
-                    Server_RowData_Queue.Clear();
-                    Server_Total_Active_Clients = 0;
-                    Total_Server_Errors_Cnt = 0;
                     Server_Active = true;
                     return true;
                 }
@@ -105,7 +109,7 @@ namespace BLE_Server
                 Server_Total_Active_Clients = 0;
                 Total_Server_Errors_Cnt = 0;
                 // Server_Active is cleared first, so workers stop dequeuing; a client still in a
-                // worker's cycle is closed by Close_All_Clients once the worker requeues it.
+                // worker's cycle is closed by that worker instead of being requeued.
                 Close_All_Clients();
                 Clients_Queue.Clear();
                 Incoming_Messages_List_Queue.Clear();
@@ -126,8 +130,8 @@ namespace BLE_Server
                 Server_Active = false;
                 if (Clients_Queue != null)
                 {
-                    // Under the queue lock, so a client a worker holds in its cycle is back in the
-                    // queue, and closed, before this runs.
+                    // Under the queue lock, which a worker takes to requeue its client, so each
+                    // client is either queued and closed here or closed by its worker.
                     lock (Clients_Queue)
                     {
                         while (Clients_Queue.Count > 0)
@@ -325,9 +329,9 @@ namespace BLE_Server
                         try
                         {
                             Client_Object Current_Client_Object = null;
-                            // The whole client cycle, including socket I/O, runs while holding the
-                            // queue lock, so only one client is served at a time across all
-                            // workers.
+                            // Only the dequeue and the requeue hold the queue lock; the client
+                            // cycle, with its socket I/O, runs outside it, so a slow client holds
+                            // up only its own worker.
                             lock (Clients_Queue)
                             {
                                 if (Clients_Queue.Count > 0)
@@ -338,18 +342,25 @@ namespace BLE_Server
                                 {
                                     Current_Client_Object = null;
                                 }
+                            }
 
+                            if (Current_Client_Object != null)
+                            {
+                                Update_Client_Processing_Result_Data(Current_Client_Object.Process());
 
-                                if (Current_Client_Object != null)
+                                // A closed client is not requeued and is counted out here; that
+                                // is the only place a client leaves the queue while the server
+                                // runs. One the server stopped under this cycle is closed here,
+                                // as Close_All_Clients has already run.
+                                lock (Clients_Queue)
                                 {
-                                    Update_Client_Processing_Result_Data(Current_Client_Object.Process());
-
-                                    // A closed client is not requeued and is counted out here;
-                                    // that is the only place a client leaves the queue while the
-                                    // server runs.
-                                    if (Current_Client_Object.Active == true)
+                                    if (Current_Client_Object.Active == true && Server_Active == true)
                                     {
                                         Clients_Queue.Enqueue(Current_Client_Object);
+                                    }
+                                    else if (Current_Client_Object.Active == true)
+                                    {
+                                        Current_Client_Object.Close_Client();
                                     }
                                     else
                                     {

@@ -620,6 +620,9 @@ namespace BLE_Server
 
                     // Fix Message Before Send - Fix Any '$' And Any Byte That Equal To Asic '13&10'
                     string Temp_Fixed_Command_Data = Get_Fixed_Message_After_Byte_Replace(Command_Data);
+                    // Data that cannot be escaped (a character above 255) gives no frame at all.
+                    if (Temp_Fixed_Command_Data == "")
+                        return "";
 
                     // Return Result String Command (Start Byte + Command Data + CheckSum + "<CR><LF>")
                     string Result_Command;

@@ -402,9 +402,8 @@ namespace BLE_Server
         {
             try
             {
-                // A negative position such as -1 throws inside RemoveAt's indexer and is
-                // swallowed, so an unknown reference number changes nothing.
-                if (Commands_List.Count > 0 && Command_Position < Commands_List.Count)
+                // A position of -1, for a reference number not in the list, changes nothing.
+                if (Commands_List.Count > 0 && Command_Position >= 0 && Command_Position < Commands_List.Count)
                 {
                     Have_Change_In_Command_Status = true;
                     Last_Command_Response_Time = DateTime.Now;

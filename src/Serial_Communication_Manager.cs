@@ -61,9 +61,10 @@ namespace BLE_Server
         {
             try
             {
+                // A link still open is ended first, worker included, so one worker drives the port.
                 if (Serial_Port.IsOpen)
                 {
-                    Serial_Port.Close();
+                    Prefrom_Disconnect_Operations();
                 }
                 Serial_Port.PortName = Comm_Name;
                 Serial_Port.Open();
@@ -181,8 +182,10 @@ namespace BLE_Server
                     Enet3_Manager.Reset_Communication();
                 }
             }
-            catch
+            catch (System.Exception exc)
             {
+                Enet3_Manager.Reset_Communication();
+                Process_New_Notification(true, true, exc.Message);
             }
         }
 
@@ -486,7 +489,8 @@ namespace BLE_Server
             {
                 if (Main_Process_Thread != null)
                 {
-                    // Waits only 1 ms before aborting. When this runs on the worker itself,
+                    // Waits only 1 ms before aborting; called from another thread, the worker has
+                    // already had its time to leave the loop. When this runs on the worker itself,
                     // through an error notification, Join returns at once and Abort ends the
                     // current thread.
                     Main_Process_Thread.Join(1);
@@ -503,9 +507,11 @@ namespace BLE_Server
         {
             try
             {
-                // The status is cleared first so the worker loop exits on its own before the port
-                // closes underneath it.
+                // The status is cleared first, and another thread waits for the worker to finish
+                // its cycle and leave the loop before the port closes underneath it.
                 Serial_Communication_Status = Serial_Communication_Status.Communication_Not_Active;
+                if (Main_Process_Thread != null && Main_Process_Thread != Thread.CurrentThread)
+                    Main_Process_Thread.Join(1000);
                 Serial_Port.Close();
                 Serial_Commands_Manager.Reset();
                 Kill_Processing_Thread();

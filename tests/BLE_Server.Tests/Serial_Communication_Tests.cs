@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using BLE_Server;
@@ -138,9 +139,13 @@ namespace BLE_Server.Tests
         }
 
         [Fact]
-        public void Disconnect_Stops_The_Worker()
+        public void A_Second_Connect_And_Disconnect_Stop_The_Worker()
         {
             Assert.True(Serial_Communication_Manager.Connect(Server_End));
+            Thread First_Worker = (Thread)typeof(Serial_Communication_Manager).GetField("Main_Process_Thread", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            // A second Connect ends the first link's worker, so one worker drives the port.
+            Assert.True(Serial_Communication_Manager.Connect(Server_End));
+            Assert.True(First_Worker.Join(2000));
             Serial_Communication_Manager.Disconnect();
             Commands_Manager.Add_Read_Version_Message("Serial");
 

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using BLE_Server;
@@ -323,6 +324,45 @@ namespace BLE_Server.Tests
                         Send(Device, Frame(IMEI + ",2," + (i + 2) + "," + TRANSPORT + "10#" + Commands[i].Command_Reference_Number + "#0#0#"));
                     }
                     Assert.True(Wait_Until(() => Commands.All(Command => Command.Command_Status == Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK)));
+                }
+            });
+        }
+
+        [Fact]
+        public void A_Device_Whose_Cycle_Is_Held_Up_Holds_Up_Only_Its_Own_Worker_Which_Closes_It_If_The_Server_Stopped_Meanwhile()
+        {
+            On_Started_Server(() =>
+            {
+                // A cycle hands its lines to the log queue, which the log writer holds while it writes
+                // them to the file: here the test holds it, as a slow disk would.
+                object Log_Queue = typeof(Log_File_Manager).GetField("Log_Manager_Messages_Queue", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                using (TcpClient Held_Device = Connect_Device(Port))
+                using (TcpClient Device = Connect_Device(Port))
+                {
+                    Assert.True(Wait_Until(() => Client_Service.Get_Total_Connected_Clients() == 2));
+                    Monitor.Enter(Log_Queue);
+                    try
+                    {
+                        // Its reply is written before the cycle hands on its log lines, and waits.
+                        Send(Held_Device, Frame("356000000000006,101,1"));
+                        Assert.True(Held_Device.Client.Poll(5000000, SelectMode.SelectRead));
+
+                        Send(Device, Frame("356000000000007,101,1"));
+                        Assert.True(Device.Client.Poll(5000000, SelectMode.SelectRead));
+
+                        // The server stops while both cycles wait: each device is closed as its cycle ends.
+                        Assert.True(Client_Service.Stop_TCP_Server());
+                    }
+                    finally
+                    {
+                        Monitor.Exit(Log_Queue);
+                    }
+                    foreach (TcpClient Each in new[] { Held_Device, Device })
+                    {
+                        Assert.Contains(",101,", Read_Line(Each));
+                        Assert.True(Each.Client.Poll(5000000, SelectMode.SelectRead));
+                        Assert.Equal(-1, Each.GetStream().ReadByte());
+                    }
                 }
             });
         }
