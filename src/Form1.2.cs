@@ -107,10 +107,9 @@ namespace BLE_Server
                         Set_Event_Description("Zaltazo Slave Shadow Event Report");
                         Show_Event_Global_Fields(Message);
                         // Rows are appended after the global fields, with Index starting at the
-                        // current row count. Five rows are added but only three are filled, so two
-                        // empty rows stay at the end.
+                        // current row count: one row for each of the three values.
                         int Index = Event_Details_Grid.Rows.Count;
-                        Event_Details_Grid.Rows.Add(5);
+                        Event_Details_Grid.Rows.Add(3);
                         Event_Details_Grid.Rows[Index].Cells[0].Value = "Device Status";
                         Event_Details_Grid.Rows[Index].Cells[1].Value = Event.Event_Description;
                         Index++;
@@ -752,9 +751,7 @@ namespace BLE_Server
 
                         if (e.ColumnIndex == 3)
                         {// Send Parameter 
-                            // There is no space before "In", so the ID runs into the next word in
-                            // the prompt.
-                            Devices_List = Get_Clients_List_To_Send_Command("Save Parameter " + Parameter_ID + "In Device Command");
+                            Devices_List = Get_Clients_List_To_Send_Command("Save Parameter " + Parameter_ID + " In Device Command");
                             if ((Devices_List != null) && (Devices_List.Count > 0))
                             {
                                 Commands_Manager.Add_Message_To_Send_To_All_Clients(Devices_List, Messages_Types_Enum.SAVE_PARAMETER_MESSAGE, Parameter_ID, Value);
@@ -762,7 +759,7 @@ namespace BLE_Server
                         }
                         else
                         {// Request Parameter 
-                            Devices_List = Get_Clients_List_To_Send_Command("Request Parameter " + Parameter_ID + "From Device Command");
+                            Devices_List = Get_Clients_List_To_Send_Command("Request Parameter " + Parameter_ID + " From Device Command");
                             if ((Devices_List != null) && (Devices_List.Count > 0))
                             {
                                 Commands_Manager.Add_Message_To_Send_To_All_Clients(Devices_List, Messages_Types_Enum.PARAMETER_REQUEST_MESSAGE, Parameter_ID);
@@ -857,15 +854,15 @@ namespace BLE_Server
                 try
                 {
                     // StreamWriter(path) overwrites an existing file, so each save replaces the
-                    // log. The writer is not disposed if the loop throws outside its inner try.
+                    // log.
                     StreamWriter Writer = new StreamWriter(SaveFileName);
                     Writer.AutoFlush = true;
                     Writer.BaseStream.Position = 0;
                     for (int i = 0; i < Messages_List_To_Save_In_Log.Count; i++)
                     {
-                        // A failing line is skipped and the rest are still written.
+                        // A failing line closes the file and fails the whole save, reported below.
                         try { Writer.WriteLine(Messages_List_To_Save_In_Log[i]); }
-                        catch { }
+                        catch { Writer.Close(); throw; }
                     }
 
                     Writer.Close();

@@ -536,8 +536,8 @@ namespace BLE_Server
                     // runs when at least one entry arrived, so RowCount is at least one here
                     // unless every entry was null.
                     Debug_View_Grid.CurrentCell = Debug_View_Grid.Rows[(Debug_View_Grid.RowCount) - 1].Cells[0];
-                    Outgoing_Messages_Grid.Update();
-                    Outgoing_Messages_Grid.Refresh();
+                    Debug_View_Grid.Update();
+                    Debug_View_Grid.Refresh();
                 }
             }
             catch (System.Exception I)

@@ -110,8 +110,8 @@ namespace BLE_Server
 
                 Enable_Disable_Global_Operations_Buttons(true, "Server Status: Server Is Runing(Serial Communication)");
 
-                // Serial mode disables the whole Bluetooth panel, including Row_Data_Grid. No
-                // other option in Set_Bluetooth_Adaptor_GUI re-enables Row_Data_Grid.
+                // Serial mode disables the whole Bluetooth panel, including Row_Data_Grid, which
+                // the not-connected option enables again when serial stops.
                 Set_Bluetooth_Adaptor_GUI(BLE_Adaptor_GUI_Options_Enum.Set_GUI_While_Bluetooth_Monitor_Is_Disabled);
                 
                 Refresh_Data_Timer.Start();
@@ -161,7 +161,9 @@ namespace BLE_Server
 
                 Comm_Ports_ComboBox.Enabled = true;
                 
-                Start_Serial_Server_Button.Enabled = true;
+                // The serial server stays disabled while the TCP server runs, because the two
+                // cannot run together.
+                Start_Serial_Server_Button.Enabled = (Is_TCP_Server_Active ? false : true);
 
                 
                 #endregion
@@ -204,6 +206,8 @@ namespace BLE_Server
                 Connected_Devices_Grid.Enabled = false;
                 
                 Adv_Grid.Enabled = false;
+
+                Row_Data_Grid.Enabled = true;
 
                 Bluetooth_Adaptor_Version_Label.Text = "";
             }

@@ -88,9 +88,9 @@ namespace BLE_Server
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                ;
+                MessageBox.Show(ex.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         protected override void Dispose(bool disposing)

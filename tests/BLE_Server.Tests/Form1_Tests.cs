@@ -127,6 +127,9 @@ namespace BLE_Server.Tests
                         Thread.Sleep(20);
                     }
                     Assert.Equal(Color.LimeGreen, Connected.ForeColor);
+                    // The Bluetooth adaptor disconnecting meanwhile leaves the serial server locked out.
+                    Call(Form, "Set_App_GUI", Set_GUI_Options_Enum.Set_GUI_While_Bluetooth_Server_Is_Not_Active);
+                    Assert.False(Control_Of<Button>(Form, "Start_Serial_Server_Button").Enabled);
 
                     // The count is no longer refreshed once the server is off.
                     Start.PerformClick();
@@ -363,6 +366,7 @@ namespace BLE_Server.Tests
                     Start.PerformClick();
                     Assert.Equal("Start Serial Server", Start.Text);
                     Assert.True(Ports.Enabled);
+                    Assert.True(Control_Of<DataGridView>(Form, "Row_Data_Grid").Enabled);
                     Assert.False(Control_Of<Label>(Form, "Led_RX").Visible);
                 });
             }
