@@ -76,9 +76,8 @@ namespace BLE_Server
 
             string fileData_str = System.Text.Encoding.ASCII.GetString(Buffer, 0, bufLen);
 
-            // Trim removes the trailing nulls before the split, so no empty entry is left at the
-            // end.
-            return fileData_str.Trim().Split('\0');
+            // The empty entries the trailing nulls leave are dropped, so an empty file gives none.
+            return fileData_str.Trim().Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public string[] Get_Section_Data(string Section) // Returned Data with space (empty lines,etc)
@@ -90,7 +89,7 @@ namespace BLE_Server
 
             string fileData_str = System.Text.Encoding.ASCII.GetString(Buffer, 0, bufLen);
 
-            return fileData_str.Trim().Split('\0');
+            return fileData_str.Trim().Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public List<String> Get_Parameters_From_INI(String Section) // READ INI File Parameter from specific SectionS

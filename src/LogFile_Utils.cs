@@ -196,9 +196,8 @@ namespace BLE_Server
                     Data += "1#";
 
                     Data += (Obj.Parameter_ID.ToString() + "#");
-                    // The reader stores this element in Parameter_Value as a string. Whatever this
-                    // call produces is what comes back on replay.
-                    Data += (Obj.ToString() + "#");
+                    // The reader stores this element in Parameter_Value as a string.
+                    Data += (Obj.Parameter_Value + "#");
 
                     return Data;
                 }

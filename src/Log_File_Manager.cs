@@ -45,14 +45,18 @@ namespace BLE_Server
         {
             try
             {
-                // The flag is cleared first so the writer loop exits its inner and outer loops
-                // before the queue and writer are released.
+                // The flag is cleared first so the writer loop exits its inner and outer loops; the
+                // queue and writer are released under the queue lock, so no drain or producer is
+                // using them then.
                 Log_File_Manager_Active = false;
-                Log_Manager_Messages_Queue.Clear();
-                Log_Manager_Messages_Queue = null;
-                LogFile.Close();
-                LogFile.Dispose();
-                LogFile = null;
+                lock (Log_Manager_Messages_Queue)
+                {
+                    Log_Manager_Messages_Queue.Clear();
+                    Log_Manager_Messages_Queue = null;
+                    LogFile.Close();
+                    LogFile.Dispose();
+                    LogFile = null;
+                }
                 return true;
             }
             catch
@@ -105,16 +109,17 @@ namespace BLE_Server
         }
 
         /// <summary>
-        /// Formats the time as HH:mm:ss:fff, for example 09:05:03:007. Now is read separately for
-        /// each field, so the parts can come from different instants.
+        /// Formats the time as HH:mm:ss:fff, for example 09:05:03:007. Now is read once, so every
+        /// field comes from the same instant.
         /// </summary>
         private static String Get_Time_In_Long_Format()
         {
             String Time = "";
-            Time += System.DateTime.Now.Hour.ToString("00") + ":";
-            Time += System.DateTime.Now.Minute.ToString("00") + ":";
-            Time += System.DateTime.Now.Second.ToString("00") + ":";
-            Time += System.DateTime.Now.Millisecond.ToString("000");
+            System.DateTime Now = System.DateTime.Now;
+            Time += Now.Hour.ToString("00") + ":";
+            Time += Now.Minute.ToString("00") + ":";
+            Time += Now.Second.ToString("00") + ":";
+            Time += Now.Millisecond.ToString("000");
             return Time;
         }
 
@@ -130,8 +135,12 @@ namespace BLE_Server
                 // long. The 100 ms sleep between passes caps the rate at roughly 1000 lines per
                 // second.
                 int Total_Packets_To_Read = 100;
+                // Stop may null the queue after the flag was checked: the loop then ends.
+                Queue<Log_File_Message_Details> Messages_Queue = Log_Manager_Messages_Queue;
+                if (Messages_Queue == null)
+                    break;
 
-                lock (Log_Manager_Messages_Queue)
+                lock (Messages_Queue)
                 {
                     // The active flag is checked on every message, so Stop ends the drain in the
                     // middle of a batch.

@@ -23,9 +23,11 @@ namespace BLE_Server.Tests
                 // Section and key names compare without case, as on Windows.
                 Assert.Equal("/var/logs", Ini.Read_String("SERVER SETTINGS", "log file directory", "none"));
                 Assert.Equal(-5, Ini.Read_Int("356000000000001", "BM", 0));
-                // The length Windows returns keeps the NUL after the last name, and Trim leaves
-                // NULs alone, so the list ends in an empty entry.
-                Assert.Equal(new string[] { "Server Settings", "356000000000001", "" }, Ini.Get_Sections());
+                // The length Windows returns keeps the NUL after the last name: no empty entry comes of it.
+                Assert.Equal(new string[] { "Server Settings", "356000000000001" }, Ini.Get_Sections());
+                Assert.Equal(new string[] { "BM=-5" }, Ini.Get_Section_Data("356000000000001"));
+                File.WriteAllText(Path.Combine(Directory_Name, "Empty.INI"), "");
+                Assert.Empty(new Ini_File_Manager(Directory_Name + "\\Empty.INI").Get_Sections());
                 Assert.Equal("none", Ini.Read_String("Server Settings", "Missing Key", "none"));
                 Assert.Equal(7, Ini.Read_Int("Missing Section", "BM", 7));
             }
