@@ -53,11 +53,11 @@ namespace BLE_Server
 
         public String Read_String(String Section, String Key, String Default)
         {
-            StringBuilder retVal = new StringBuilder(1024);
+            StringBuilder Returned_Value = new StringBuilder(1024);
             // Values longer than the 1024-character buffer come back cut short by the API, with no
             // error raised.
-            GetPrivateProfileString(Section, Key, Default, retVal, 1024, path);
-            return retVal.ToString();
+            GetPrivateProfileString(Section, Key, Default, Returned_Value, 1024, path);
+            return Returned_Value.ToString();
         }
 
         public Int32 Read_Int(String Section, String Key, int Default)
@@ -72,12 +72,12 @@ namespace BLE_Server
             byte[] Buffer = new byte[10000];
             // The API returns the section names separated by null characters, with a double null
             // at the end.
-            int bufLen = GetPrivateProfileSectionNames(Buffer, 10000, path);
+            int Returned_Length = GetPrivateProfileSectionNames(Buffer, 10000, path);
 
-            string fileData_str = System.Text.Encoding.ASCII.GetString(Buffer, 0, bufLen);
+            string Section_Names = System.Text.Encoding.ASCII.GetString(Buffer, 0, Returned_Length);
 
             // The empty entries the trailing nulls leave are dropped, so an empty file gives none.
-            return fileData_str.Trim().Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
+            return Section_Names.Trim().Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public string[] Get_Section_Data(string Section) // Returned Data with space (empty lines,etc)
@@ -85,11 +85,11 @@ namespace BLE_Server
             byte[] Buffer = new byte[10000];
             // Each entry comes back as "key=value", including comment lines, so callers must
             // filter.
-            int bufLen = GetPrivateProfileSection(Section, Buffer, 10000, path);
+            int Returned_Length = GetPrivateProfileSection(Section, Buffer, 10000, path);
 
-            string fileData_str = System.Text.Encoding.ASCII.GetString(Buffer, 0, bufLen);
+            string Section_Data = System.Text.Encoding.ASCII.GetString(Buffer, 0, Returned_Length);
 
-            return fileData_str.Trim().Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
+            return Section_Data.Trim().Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public List<String> Get_Parameters_From_INI(String Section) // READ INI File Parameter from specific SectionS
@@ -98,24 +98,23 @@ namespace BLE_Server
             {
                 List<String> INI_File_Parameters = new List<string>();
                 // Helpers
-                System.IO.FileInfo fi = new FileInfo(path);// File field to get the number of characters
                 // The file size in bytes is always enough to hold any one section, so the buffer
                 // never truncates.
-                long iLength = fi.Length;// Character length, which is equal to the length of the byte array to open memory
-                Byte[] buf = new Byte[iLength];// Read all content
+                long File_Length = new FileInfo(path).Length;// Character length, which is equal to the length of the byte array to open memory
+                Byte[] Section_Buffer = new Byte[File_Length];// Read all content
                 // Read
-                int retval4 = GetPrivateProfileSection(Section, buf, (int)iLength, path);
+                int Returned_Length = GetPrivateProfileSection(Section, Section_Buffer, (int)File_Length, path);
                 // Output
-                String str = Encoding.Default.GetString(buf, 0, retval4);
+                String Section_Data = Encoding.Default.GetString(Section_Buffer, 0, Returned_Length);
 
-                string[] INI_File_Parameters_Arr = str.Split('\0');
+                string[] Section_Entries = Section_Data.Split('\0');
 
-                for (int i = 0; i < INI_File_Parameters_Arr.Length; i++)
+                for (int i = 0; i < Section_Entries.Length; i++)
                 {
                     // Split leaves empty strings at the double-null terminator, and those are
                     // dropped here.
-                    if (INI_File_Parameters_Arr[i] != "")
-                        INI_File_Parameters.Add(INI_File_Parameters_Arr[i]);
+                    if (Section_Entries[i] != "")
+                        INI_File_Parameters.Add(Section_Entries[i]);
                 }
 
                 // An empty section, a missing section or a missing file gives null, not an empty
