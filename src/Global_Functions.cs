@@ -20,17 +20,17 @@ namespace BLE_Server
             {
                 if ((Samples_List != null) && (Samples_List.Count > 0))
                 {
-                    string str = "";
+                    string Samples_Text = "";
                     for (int i = 0; i < Samples_List.Count; i++)
                     {
-                        str = (str + Samples_List[i].Acc_X_Val.ToString()) + ";";
-                        str = (str + Samples_List[i].Acc_Y_Val.ToString()) + ";";
-                        str = (str + Samples_List[i].Acc_Z_Val.ToString()) + ";";
-                        str = (str + Samples_List[i].Gyro_X_Val.ToString()) + ";";
-                        str = (str + Samples_List[i].Gyro_Y_Val.ToString()) + ";";
-                        str = (str + Samples_List[i].Gyro_Z_Val.ToString()) + ",";
+                        Samples_Text = (Samples_Text + Samples_List[i].Acc_X_Val.ToString()) + ";";
+                        Samples_Text = (Samples_Text + Samples_List[i].Acc_Y_Val.ToString()) + ";";
+                        Samples_Text = (Samples_Text + Samples_List[i].Acc_Z_Val.ToString()) + ";";
+                        Samples_Text = (Samples_Text + Samples_List[i].Gyro_X_Val.ToString()) + ";";
+                        Samples_Text = (Samples_Text + Samples_List[i].Gyro_Y_Val.ToString()) + ";";
+                        Samples_Text = (Samples_Text + Samples_List[i].Gyro_Z_Val.ToString()) + ",";
                     }
-                    return str;
+                    return Samples_Text;
                 }
             }
             catch
@@ -46,21 +46,21 @@ namespace BLE_Server
         /// </summary>
         public static string Get_Binary_List_As_Binary_String(List<byte> Data)
         {
-            string str = "";
+            string Hex_Text = "";
             if ((Data != null) && (Data.Count > 0))
             {
                 for (int i = 0; i < Data.Count; i++)
                 {
                     try
                     {
-                        str = str + Data[i].ToString("X2") + " ";
+                        Hex_Text = Hex_Text + Data[i].ToString("X2") + " ";
                     }
                     catch
                     {
                     }
                 }
             }
-            return str;
+            return Hex_Text;
         }
 
         /// <summary>
@@ -70,21 +70,21 @@ namespace BLE_Server
         /// </summary>
         public static string Get_Binary_List_As_Text_String(List<byte> Data)
         {
-            string str = "";
+            string Data_Text = "";
             if ((Data != null) && (Data.Count > 1))
             {
                 for (int i = 0; i < (Data.Count - 1); i++)
                 {
                     try
                     {
-                        str = str + Convert.ToChar(Data[i]);
+                        Data_Text = Data_Text + Convert.ToChar(Data[i]);
                     }
                     catch
                     {
                     }
                 }
             }
-            return str;
+            return Data_Text;
         }
 
         /// <summary>
@@ -92,21 +92,21 @@ namespace BLE_Server
         /// </summary>
         public static string Get_Advertising_Data_As_Text_String(List<byte> Data)
         {
-            string str = "";
+            string Advertising_Text = "";
             if (Data != null)
             {
                 for (int i = 0; i < Data.Count; i++)
                 {
                     try
                     {
-                        str = str + Convert.ToChar(Data[i]);
+                        Advertising_Text = Advertising_Text + Convert.ToChar(Data[i]);
                     }
                     catch
                     {
                     }
                 }
             }
-            return str;
+            return Advertising_Text;
         }
 
         /// <summary>
@@ -120,24 +120,24 @@ namespace BLE_Server
             {
                 try
                 {
-                    List<byte> list = new List<byte>();
+                    List<byte> Bytes_List = new List<byte>();
                     for (int i = 0; i < Data.Length; i += 2)
                     {
                         try
                         {
-                            string s = "";
-                            s = s + Data[i];
-                            s = s + Data[i + 1];
+                            string Hex_Pair = "";
+                            Hex_Pair = Hex_Pair + Data[i];
+                            Hex_Pair = Hex_Pair + Data[i + 1];
                             // Base 16. A sign or prefix inside a pair can make Convert.ToByte
                             // throw, and that also gives null.
-                            list.Add(Convert.ToByte(s, 0x10));
+                            Bytes_List.Add(Convert.ToByte(Hex_Pair, 0x10));
                         }
                         catch
                         {
                             return null;
                         }
                     }
-                    return list;
+                    return Bytes_List;
                 }
                 catch
                 {
@@ -247,10 +247,10 @@ namespace BLE_Server
                 {
                     // Double spaces create empty fields, and Convert.ToByte("") throws, so such
                     // input ends up as null.
-                    string[] strArray = Val.Trim().Split(new char[] { '/', ' ', ':' });
-                    if ((strArray != null) && (strArray.Length >= 6))
+                    string[] Date_Fields = Val.Trim().Split(new char[] { '/', ' ', ':' });
+                    if ((Date_Fields != null) && (Date_Fields.Length >= 6))
                     {
-                        return new GPS_TimeStamp_Details_Object { Day = Convert.ToByte(strArray[0]), Month = Convert.ToByte(strArray[1]), Year = Convert.ToUInt16(strArray[2]), Hour = Convert.ToByte(strArray[3]), Minute = Convert.ToByte(strArray[4]), Seconds = Convert.ToByte(strArray[5]) };
+                        return new GPS_TimeStamp_Details_Object { Day = Convert.ToByte(Date_Fields[0]), Month = Convert.ToByte(Date_Fields[1]), Year = Convert.ToUInt16(Date_Fields[2]), Hour = Convert.ToByte(Date_Fields[3]), Minute = Convert.ToByte(Date_Fields[4]), Seconds = Convert.ToByte(Date_Fields[5]) };
                     }
                 }
             }
@@ -270,8 +270,8 @@ namespace BLE_Server
             {
                 if (Val != null)
                 {
-                    GPS_TimeStamp_Details_Object obj2 = (GPS_TimeStamp_Details_Object) Val;
-                    return string.Format("{0}/{1}/{2} {3}:{4}:{5}", new object[] { obj2.Day.ToString("00"), obj2.Month.ToString("00"), obj2.Year.ToString("0000"), obj2.Hour.ToString("00"), obj2.Minute.ToString("00"), obj2.Seconds.ToString("00") });
+                    GPS_TimeStamp_Details_Object EDT = (GPS_TimeStamp_Details_Object) Val;
+                    return string.Format("{0}/{1}/{2} {3}:{4}:{5}", new object[] { EDT.Day.ToString("00"), EDT.Month.ToString("00"), EDT.Year.ToString("0000"), EDT.Hour.ToString("00"), EDT.Minute.ToString("00"), EDT.Seconds.ToString("00") });
                 }
             }
             catch
@@ -472,23 +472,23 @@ namespace BLE_Server
             try
             {
                 // A copy is made so that RemoveRange does not change the caller's list.
-                List<byte> range = new List<byte>(Data_List);
-                if (range.Count > 5)
+                List<byte> Data_Copy = new List<byte>(Data_List);
+                if (Data_Copy.Count > 5)
                 {
-                    range.RemoveRange(0, 5);
-                    string str = Encoding.Default.GetString(range.ToArray()).Trim();
+                    Data_Copy.RemoveRange(0, 5);
+                    string Data_Text = Encoding.Default.GetString(Data_Copy.ToArray()).Trim();
                     char[] separator = new char[] { ',' };
-                    string[] strArray = str.Split(separator);
-                    if ((strArray != null) && (strArray.Length > 0))
+                    string[] Data_Fields = Data_Text.Split(separator);
+                    if ((Data_Fields != null) && (Data_Fields.Length > 0))
                     {
-                        List<string> list2 = new List<string>();
+                        List<string> Fields_List = new List<string>();
                         // In the Is_Zaltazo case the first comma field is skipped.
-                        int index = Is_Zaltazo ? 1 : 0;
-                        for (int i = index; i < strArray.Length; i++)
+                        int First_Field = Is_Zaltazo ? 1 : 0;
+                        for (int i = First_Field; i < Data_Fields.Length; i++)
                         {
-                            list2.Add(strArray[i]);
+                            Fields_List.Add(Data_Fields[i]);
                         }
-                        return list2;
+                        return Fields_List;
                     }
                 }
             }
@@ -505,51 +505,51 @@ namespace BLE_Server
         /// </summary>
         public static string Get_GPS_Debug_Error_BitMask_As_String(ushort Error_Mask)
         {
-            string str = "";
+            string Errors_Text = "";
             if (Error_Mask > 0)
             {
                 if ((Error_Mask & 1) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To GPS\n ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To GPS\n ";
                 }
                 if ((Error_Mask & 2) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Ignition Off Filter\n ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Ignition Off Filter\n ";
                 }
                 if ((Error_Mask & 4) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Distance Filter\n     ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Distance Filter\n     ";
                 }
                 if ((Error_Mask & 8) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Fixe Type Or Sat Count Filter\n ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Fixe Type Or Sat Count Filter\n ";
                 }
                 if ((Error_Mask & 0x10) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Date & time Filter\n ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Date & time Filter\n ";
                 }
                 if ((Error_Mask & 0x20) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Speed Filter\n";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Speed Filter\n";
                 }
                 if ((Error_Mask & 0x40) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Heading Diff Filter\n ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Heading Diff Filter\n ";
                 }
                 if ((Error_Mask & 0x80) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Acceleration Filter\n ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Acceleration Filter\n ";
                 }
                 if ((Error_Mask & 0x100) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Speed Difference Filter\n ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Speed Difference Filter\n ";
                 }
                 if ((Error_Mask & 0x200) > 0)
                 {
-                    str = str + "GPS Pos Is Invalid According To Error Debounce Filter\n ";
+                    Errors_Text = Errors_Text + "GPS Pos Is Invalid According To Error Debounce Filter\n ";
                 }
             }
-            return str;
+            return Errors_Text;
         }
 
         /// <summary>
@@ -1188,10 +1188,10 @@ namespace BLE_Server
             {
                 try
                 {
-                    string[] strArray = Time.Trim().Split(new char[] { '/', ' ', ':' });
-                    if ((strArray != null) && (strArray.Length >= 7))
+                    string[] Time_Fields = Time.Trim().Split(new char[] { '/', ' ', ':' });
+                    if ((Time_Fields != null) && (Time_Fields.Length >= 7))
                     {
-                        return new TimeStamp_Object { Day = Convert.ToByte(strArray[0]), Month = Convert.ToByte(strArray[1]), Year = Convert.ToUInt16(strArray[2]), Hour = Convert.ToByte(strArray[3]), Minute = Convert.ToByte(strArray[4]), Seconds = Convert.ToByte(strArray[5]), Miliseonds = Convert.ToUInt16(strArray[6]) };
+                        return new TimeStamp_Object { Day = Convert.ToByte(Time_Fields[0]), Month = Convert.ToByte(Time_Fields[1]), Year = Convert.ToUInt16(Time_Fields[2]), Hour = Convert.ToByte(Time_Fields[3]), Minute = Convert.ToByte(Time_Fields[4]), Seconds = Convert.ToByte(Time_Fields[5]), Miliseonds = Convert.ToUInt16(Time_Fields[6]) };
                     }
                 }
                 catch
@@ -1289,19 +1289,19 @@ namespace BLE_Server
             {
                 if ((Data != null) && (Data != ""))
                 {
-                    int num = 0;
+                    int Digits_Count = 0;
                     for (int i = 0; i < Data.Length; i++)
                     {
                         if ((Data[i] >= '0') && (Data[i] <= '9'))
                         {
-                            num++;
+                            Digits_Count++;
                         }
                         else
                         {
                             return false;
                         }
                     }
-                    if (num == 15)
+                    if (Digits_Count == 15)
                     {
                         return true;
                     }
@@ -1341,12 +1341,12 @@ namespace BLE_Server
             {
                 if ((Data != null) && (Data.Length > 0))
                 {
-                    List<byte> list = new List<byte>();
+                    List<byte> Bytes_List = new List<byte>();
                     for (int i = 0; i < Data.Length; i++)
                     {
-                        list.Add(Convert.ToByte(Data[i]));
+                        Bytes_List.Add(Convert.ToByte(Data[i]));
                     }
-                    return list;
+                    return Bytes_List;
                 }
             }
             catch
