@@ -477,8 +477,7 @@ namespace BLE_Server
                 {
                     Data_Copy.RemoveRange(0, 5);
                     string Data_Text = Encoding.Default.GetString(Data_Copy.ToArray()).Trim();
-                    char[] separator = new char[] { ',' };
-                    string[] Data_Fields = Data_Text.Split(separator);
+                    string[] Data_Fields = Data_Text.Split(new char[] { ',' });
                     if ((Data_Fields != null) && (Data_Fields.Length > 0))
                     {
                         List<string> Fields_List = new List<string>();
@@ -609,8 +608,7 @@ namespace BLE_Server
             {
                 if (Val != null)
                 {
-                    byte num = Convert.ToByte(Val);
-                    if (num > 0)
+                    if (Convert.ToByte(Val) > 0)
                     {
                         return "Ignition Is On";
                     }
@@ -1096,8 +1094,7 @@ namespace BLE_Server
             {
                 if (Val != null)
                 {
-                    int num = Convert.ToInt32(Val);
-                    return num.ToString();
+                    return Convert.ToInt32(Val).ToString();
                 }
             }
             catch
@@ -1130,8 +1127,7 @@ namespace BLE_Server
             {
                 if (Val != null)
                 {
-                    byte num = Convert.ToByte(Val);
-                    return num.ToString();
+                    return Convert.ToByte(Val).ToString();
                 }
             }
             catch
@@ -1226,8 +1222,7 @@ namespace BLE_Server
             {
                 if (Val != null)
                 {
-                    uint num = Convert.ToUInt32(Val);
-                    return num.ToString();
+                    return Convert.ToUInt32(Val).ToString();
                 }
             }
             catch
