@@ -1263,11 +1263,10 @@ namespace BLE_Server
 
         public static bool Is_Finish_To_Process_Command(Command_To_Send_To_Device_Object CMD)
         {
-            // Returns true when CMD is null or its status is neither 0 nor
-            // Command_Sent_Wait_For_Response; returns false while the command is still at status 0
-            // or is waiting for a response. Status 0 is compared as a raw number, so reordering
-            // Command_To_Send_Status_Enum changes which state counts as unfinished.
-            if (!((CMD == null) || ((CMD.Command_Status != 0) && (CMD.Command_Status != Command_To_Send_Status_Enum.Command_Sent_Wait_For_Response))))
+            // Returns true when CMD is null or its status is neither Waiting_For_Send nor
+            // Command_Sent_Wait_For_Response; returns false while the command is still waiting to
+            // be sent or is waiting for a response.
+            if (!((CMD == null) || ((CMD.Command_Status != Command_To_Send_Status_Enum.Waiting_For_Send) && (CMD.Command_Status != Command_To_Send_Status_Enum.Command_Sent_Wait_For_Response))))
             {
                 return false;
             }
@@ -1312,10 +1311,10 @@ namespace BLE_Server
         {
             try
             {
-                // A message counts as an error report only when its outer type is 6 and its
-                // details report inner type 0x13. The cast throws if Message_Details is some other
-                // type, and the catch turns that into false.
-                if (((Message != null) && (Message.Message_Type == 6)) && ((Message.Message_Details != null) && (((Message_Details_Base_Object)Message.Message_Details).Get_Message_Type() == 0x13)))
+                // A message counts as an error report only when its outer type is EVENT_MESSAGE and
+                // its details report inner type 0x13. The cast throws if Message_Details is some
+                // other type, and the catch turns that into false.
+                if (((Message != null) && (Message.Message_Type == (byte)Messages_Types_Enum.EVENT_MESSAGE)) && ((Message.Message_Details != null) && (((Message_Details_Base_Object)Message.Message_Details).Get_Message_Type() == 0x13)))
                 {
                     return true;
                 }
