@@ -1571,34 +1571,34 @@ namespace BLE_Server
             return null;
         }
 
-        private static Trip_GPS_Details_Object Trip_GPS_Details_Object_FromString(string Obj)
+        private static Trip_GPS_Details_Object Trip_GPS_Details_Object_FromString(string Data)
         {
-            string[] Arr;
+            string[] GPS_Fields;
 
             try
             {
                 // The string "NULL" is what Trip_GPS_Details_Object_ToString writes for a null
                 // object. It, and an empty field, map back to null.
-                if ((Obj != null) && (Obj != "") && (Obj != "NULL"))
+                if ((Data != null) && (Data != "") && (Data != "NULL"))
                 {
-                    Arr = Obj.Trim().Split('@');
+                    GPS_Fields = Data.Trim().Split('@');
 
                     // Nine parts are required. The empty tenth part from the trailing '@' is
                     // ignored.
-                    if ((Arr != null) && (Arr.Length >= 9))
+                    if ((GPS_Fields != null) && (GPS_Fields.Length >= 9))
                     {
                         Trip_GPS_Details_Object Obj_To_Return = new Trip_GPS_Details_Object();
 
-                        Obj_To_Return.Year = Convert.ToUInt16(Arr[0]);
-                        Obj_To_Return.Month = Convert.ToByte(Arr[1]);
-                        Obj_To_Return.Day = Convert.ToByte(Arr[2]);
-                        Obj_To_Return.Hour = Convert.ToByte(Arr[3]);
-                        Obj_To_Return.Minute = Convert.ToByte(Arr[4]);
-                        Obj_To_Return.Seconds = Convert.ToByte(Arr[5]);
+                        Obj_To_Return.Year = Convert.ToUInt16(GPS_Fields[0]);
+                        Obj_To_Return.Month = Convert.ToByte(GPS_Fields[1]);
+                        Obj_To_Return.Day = Convert.ToByte(GPS_Fields[2]);
+                        Obj_To_Return.Hour = Convert.ToByte(GPS_Fields[3]);
+                        Obj_To_Return.Minute = Convert.ToByte(GPS_Fields[4]);
+                        Obj_To_Return.Seconds = Convert.ToByte(GPS_Fields[5]);
 
-                        Obj_To_Return.Heading = Convert.ToUInt16(Arr[6]);
-                        Obj_To_Return.Latitude = Convert.ToDouble(Arr[7]);
-                        Obj_To_Return.Longitude = Convert.ToDouble(Arr[8]);
+                        Obj_To_Return.Heading = Convert.ToUInt16(GPS_Fields[6]);
+                        Obj_To_Return.Latitude = Convert.ToDouble(GPS_Fields[7]);
+                        Obj_To_Return.Longitude = Convert.ToDouble(GPS_Fields[8]);
 
                         return Obj_To_Return;
                     }
@@ -1875,8 +1875,8 @@ namespace BLE_Server
         /// </summary>
         private static List<Accelerometer_And_Gyro_Sample_Object> Get_Samples_List_From_Log_File(string Data)
         {
-            string[] Arr_1, Arr_2;
-            List<Accelerometer_And_Gyro_Sample_Object> S = new List<Accelerometer_And_Gyro_Sample_Object>();
+            string[] Sample_Strings, Sample_Values;
+            List<Accelerometer_And_Gyro_Sample_Object> Samples_List = new List<Accelerometer_And_Gyro_Sample_Object>();
 
             try
             {
@@ -1884,35 +1884,35 @@ namespace BLE_Server
                 {
                     // The trailing '^' leaves an empty last piece. It splits into fewer than six
                     // values, so the check below skips it.
-                    Arr_1 = Data.Trim().Split('^');
+                    Sample_Strings = Data.Trim().Split('^');
 
-                    if ((Arr_1 != null) && (Arr_1.Length > 0))
+                    if ((Sample_Strings != null) && (Sample_Strings.Length > 0))
                     {
-                        for (int i = 0; i < Arr_1.Length; i++)
+                        for (int i = 0; i < Sample_Strings.Length; i++)
                         {
-                            Arr_2 = Arr_1[i].Trim().Split(',');
+                            Sample_Values = Sample_Strings[i].Trim().Split(',');
 
-                            if ((Arr_2 != null) && (Arr_2.Length >= 6))
+                            if ((Sample_Values != null) && (Sample_Values.Length >= 6))
                             {
                                 Accelerometer_And_Gyro_Sample_Object Obj_To_Add = new Accelerometer_And_Gyro_Sample_Object();
 
-                                Obj_To_Add.Acc_X_Val = Convert.ToInt16(Arr_2[0]);
-                                Obj_To_Add.Acc_Y_Val = Convert.ToInt16(Arr_2[1]);
-                                Obj_To_Add.Acc_Z_Val = Convert.ToInt16(Arr_2[2]);
-                                Obj_To_Add.Gyro_X_Val = Convert.ToInt16(Arr_2[3]);
-                                Obj_To_Add.Gyro_Y_Val = Convert.ToInt16(Arr_2[4]);
-                                Obj_To_Add.Gyro_Z_Val = Convert.ToInt16(Arr_2[5]);
+                                Obj_To_Add.Acc_X_Val = Convert.ToInt16(Sample_Values[0]);
+                                Obj_To_Add.Acc_Y_Val = Convert.ToInt16(Sample_Values[1]);
+                                Obj_To_Add.Acc_Z_Val = Convert.ToInt16(Sample_Values[2]);
+                                Obj_To_Add.Gyro_X_Val = Convert.ToInt16(Sample_Values[3]);
+                                Obj_To_Add.Gyro_Y_Val = Convert.ToInt16(Sample_Values[4]);
+                                Obj_To_Add.Gyro_Z_Val = Convert.ToInt16(Sample_Values[5]);
 
-                                S.Add(Obj_To_Add);
+                                Samples_List.Add(Obj_To_Add);
                             }
                         }
                     }
 
                     // When no complete sample is found, the result is null rather than an empty
                     // list, the same as the writer's "" for an empty list.
-                    if (S.Count > 0)
+                    if (Samples_List.Count > 0)
                     {
-                        return S;
+                        return Samples_List;
                     }
                 }
             }
