@@ -1002,7 +1002,7 @@ namespace BLE_Server
 
                         // Type 101 lines keep only their transport fields, and Message_Details
                         // stays unset even if detail text follows.
-                        if (Message_To_Return.Message_Type != 101) // We Don't Have To Read Configiration RX Messages.
+                        if (Message_To_Return.Message_Type != (byte)Messages_Types_Enum.HANDSHAKE_MESSAGE) // We Don't Have To Read Configiration RX Messages.
                         {
                             #region Message Layer Object
 
