@@ -1803,9 +1803,7 @@ namespace BLE_Server
             {
                 if ((Data_Array != null) && (Data_Array.Length >= 2))
                 {
-                    Device_Input_Change_State_Event Msg = new Device_Input_Change_State_Event(Convert.ToByte(Data_Array[1]));
-
-                    return Msg;
+                    return new Device_Input_Change_State_Event(Convert.ToByte(Data_Array[1]));
                 }
             }
             catch
@@ -1822,9 +1820,7 @@ namespace BLE_Server
             {
                 if ((Data_Array != null) && (Data_Array.Length >= 1))
                 {
-                    Simple_Event_Report_Message Msg = new Simple_Event_Report_Message(Convert.ToByte(Data_Array[1]));
-
-                    return Msg;
+                    return new Simple_Event_Report_Message(Convert.ToByte(Data_Array[1]));
                 }
             }
             catch
