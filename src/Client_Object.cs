@@ -371,7 +371,7 @@ namespace BLE_Server
                                 string Handshake_Response = "";
                                 // Type 101 is answered with a handshake instead of an ACK, and
                                 // only the handshake turns on command sending.
-                                if (New_Server_Message.Message_Type == 101)
+                                if (New_Server_Message.Message_Type == (byte)Messages_Types_Enum.HANDSHAKE_MESSAGE)
                                 {
                                     // Each reply takes its own reference number from the shared
                                     // manager and echoes the device's reference number.
@@ -407,7 +407,7 @@ namespace BLE_Server
         /// </summary>
         private bool Check_If_Need_To_Send_ACK_Response_To_Recieved_Message(byte Message_Type)
         {
-            if ((Message_Type == 2) || (Message_Type == 3))
+            if ((Message_Type == (byte)Messages_Types_Enum.ACK_MESSAGE) || (Message_Type == (byte)Messages_Types_Enum.PARAMETER_REQUEST_MESSAGE))
             {
                 return false;
             }
