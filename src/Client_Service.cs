@@ -48,8 +48,8 @@ namespace BLE_Server
                     // only touch the queues once Server_Active is set to true.
                     for (int i = 3; i <= SERVER_MAXIMAL_THREADS; i++)
                     {
-                        Worker WorkerObj = new Worker(i);
-                        ThreadPool.QueueUserWorkItem(WorkerObj.Process, i);
+                        Worker New_Worker = new Worker(i);
+                        ThreadPool.QueueUserWorkItem(New_Worker.Process, i);
                     }
 
                     // Raising the pool minimum keeps the blocking loops from delaying the start of
@@ -309,9 +309,9 @@ namespace BLE_Server
             public int WorkerID;
 
             //Ctor Method
-            public Worker(int _WorkerID)
+            public Worker(int Worker_ID)
             {
-                WorkerID = _WorkerID;
+                WorkerID = Worker_ID;
             }
 
             //Methods
