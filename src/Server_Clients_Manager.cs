@@ -39,33 +39,33 @@ namespace BLE_Server
 
         private static void Try_To_Update_Devices_List()
         {
-            string[] device_Imeis = INI_Mngr.Get_Sections();
+            string[] Device_IMEIs = INI_Mngr.Get_Sections();
 
-            if ((device_Imeis != null) && (device_Imeis.Length > 0))
+            if ((Device_IMEIs != null) && (Device_IMEIs.Length > 0))
             {
-                for (int i = 0; i < device_Imeis.Length; i++)
+                for (int i = 0; i < Device_IMEIs.Length; i++)
                 {
                     // Sections whose names fail the IMEI check are skipped, so other sections in
                     // the settings file never become devices.
-                    if (Global_Functions.Is_IMEI_Is_Valid(device_Imeis[i]))
+                    if (Global_Functions.Is_IMEI_Is_Valid(Device_IMEIs[i]))
                     {
-                        Device_Details_Object temp_Device = new Device_Details_Object(device_Imeis[i]);
+                        Device_Details_Object Loaded_Device = new Device_Details_Object(Device_IMEIs[i]);
 
-                        temp_Device.Software_Version = INI_Mngr.Read_String(device_Imeis[i], "SV", "");
-                        temp_Device.Hardware_Version = INI_Mngr.Read_String(device_Imeis[i], "HV", "");
+                        Loaded_Device.Software_Version = INI_Mngr.Read_String(Device_IMEIs[i], "SV", "");
+                        Loaded_Device.Hardware_Version = INI_Mngr.Read_String(Device_IMEIs[i], "HV", "");
                         // Read_Int returns a signed value. The cast keeps its bits, so a negative
                         // number saved by Write_Int comes back as the original mask.
-                        temp_Device.Settings_Bitmask = (UInt32)INI_Mngr.Read_Int(device_Imeis[i], "BM", 0);
-                        temp_Device.Last_Battery_Voltage = INI_Mngr.Read_String(device_Imeis[i], "BV", "");
-                        temp_Device.Device_MAC_Address = INI_Mngr.Read_String(device_Imeis[i], "MAC", "");
-                        temp_Device.Modem_Version = INI_Mngr.Read_String(device_Imeis[i], "MV", "");
-                        temp_Device.SIM_Card_Number = INI_Mngr.Read_String(device_Imeis[i], "SCN", "");
-                        temp_Device.Device_Hardware_Type = INI_Mngr.Read_String(device_Imeis[i], "HT", "");
+                        Loaded_Device.Settings_Bitmask = (UInt32)INI_Mngr.Read_Int(Device_IMEIs[i], "BM", 0);
+                        Loaded_Device.Last_Battery_Voltage = INI_Mngr.Read_String(Device_IMEIs[i], "BV", "");
+                        Loaded_Device.Device_MAC_Address = INI_Mngr.Read_String(Device_IMEIs[i], "MAC", "");
+                        Loaded_Device.Modem_Version = INI_Mngr.Read_String(Device_IMEIs[i], "MV", "");
+                        Loaded_Device.SIM_Card_Number = INI_Mngr.Read_String(Device_IMEIs[i], "SCN", "");
+                        Loaded_Device.Device_Hardware_Type = INI_Mngr.Read_String(Device_IMEIs[i], "HT", "");
                         // The tooltip is built once, after every field is loaded, because it is
                         // cached on the object and only rebuilt when a field changes.
-                        temp_Device.Message_To_Show_On_ToolTip = Get_Text_To_Show_On_ToolTip(temp_Device);
+                        Loaded_Device.Message_To_Show_On_ToolTip = Get_Text_To_Show_On_ToolTip(Loaded_Device);
 
-                        Devices_List.Add(temp_Device);
+                        Devices_List.Add(Loaded_Device);
                     }
                 }
             }
@@ -200,14 +200,12 @@ namespace BLE_Server
                         {
                             // Convert.ToByte throws on a part that is not hex or is above FF. The
                             // catch below turns that into a null result.
-                            byte[] Ret_MAC_Address = new byte[6] { Convert.ToByte(Sections[0], 16),
-                                                               Convert.ToByte(Sections[1], 16),
-                                                               Convert.ToByte(Sections[2], 16),
-                                                               Convert.ToByte(Sections[3], 16),
-                                                               Convert.ToByte(Sections[4], 16),
-                                                               Convert.ToByte(Sections[5], 16)};
-
-                            return Ret_MAC_Address;
+                            return new byte[6] { Convert.ToByte(Sections[0], 16),
+                                                 Convert.ToByte(Sections[1], 16),
+                                                 Convert.ToByte(Sections[2], 16),
+                                                 Convert.ToByte(Sections[3], 16),
+                                                 Convert.ToByte(Sections[4], 16),
+                                                 Convert.ToByte(Sections[5], 16)};
                         }
                     }
                 }
@@ -260,68 +258,68 @@ namespace BLE_Server
         {
             if (Device != null)
             {
-                string Ret_Val_Str = "";
+                string ToolTip_Text = "";
 
                 if ((Device.Device_MAC_Address       != null) && (Device.Device_MAC_Address       != ""))
                 {
-                    Ret_Val_Str += "Device MAC Address : " + Device.Device_MAC_Address + "\n";
+                    ToolTip_Text += "Device MAC Address : " + Device.Device_MAC_Address + "\n";
                 }
                 if ((Device.Software_Version         != null) && (Device.Software_Version         != ""))
                 {
-                    Ret_Val_Str += "Software Version : " + Device.Software_Version + "\n";
+                    ToolTip_Text += "Software Version : " + Device.Software_Version + "\n";
                 }
                 if ((Device.Hardware_Version         != null) && (Device.Hardware_Version         != ""))
                 {
-                    Ret_Val_Str += "Hardware Version : " + Device.Hardware_Version + "\n";
+                    ToolTip_Text += "Hardware Version : " + Device.Hardware_Version + "\n";
                 }
                 if ((Device.Device_Hardware_Type     != null) && (Device.Device_Hardware_Type     != ""))
                 {
-                    Ret_Val_Str += "Hardware Type : " + Device.Device_Hardware_Type + "\n";
+                    ToolTip_Text += "Hardware Type : " + Device.Device_Hardware_Type + "\n";
                 }
                 if ((Device.Last_Battery_Voltage     != null) && (Device.Last_Battery_Voltage     != ""))
                 {
-                    Ret_Val_Str += "Last Battery Voltage : " + Device.Last_Battery_Voltage + "\n";
+                    ToolTip_Text += "Last Battery Voltage : " + Device.Last_Battery_Voltage + "\n";
                 }
                 if ((Device.Modem_Version            != null) && (Device.Modem_Version            != ""))
                 {
-                    Ret_Val_Str += "Modem Version : " + Device.Modem_Version + "\n";
+                    ToolTip_Text += "Modem Version : " + Device.Modem_Version + "\n";
                 }
                 if ((Device.SIM_Card_Number          != null) && (Device.SIM_Card_Number          != ""))
                 {
-                    Ret_Val_Str += "SIM Card Number : " + Device.SIM_Card_Number + "\n";
+                    ToolTip_Text += "SIM Card Number : " + Device.SIM_Card_Number + "\n";
                 }
                 // Each bit adds its own line. For example, a mask of 0x00000021 lists "Use
                 // Movements Sensor" and "Use Modem". Bits without a case here are not shown.
                 if(Device.Settings_Bitmask != 0)
                 {
-                    if ((Device.Settings_Bitmask & 0x00000001u) > 0) { Ret_Val_Str += "Use Movements Sensor : Yes \n";                     }
-                    if ((Device.Settings_Bitmask & 0x00000002u) > 0) { Ret_Val_Str += "Use Accelerometer : Yes \n";                        }
-                    if ((Device.Settings_Bitmask & 0x00000004u) > 0) { Ret_Val_Str += "Use Bluettoth : Yes \n";                            }
-                    if ((Device.Settings_Bitmask & 0x00000008u) > 0) { Ret_Val_Str += "Use Enet5 : Yes \n";                                }
-                    if ((Device.Settings_Bitmask & 0x00000010u) > 0) { Ret_Val_Str += "Use Battery Meassure : Yes \n";                     }
-                    if ((Device.Settings_Bitmask & 0x00000020u) > 0) { Ret_Val_Str += "Use Modem : Yes \n";                                }
-                    if ((Device.Settings_Bitmask & 0x00000040u) > 0) { Ret_Val_Str += "Use External GPS : Yes \n";                         }
-                    if ((Device.Settings_Bitmask & 0x00000080u) > 0) { Ret_Val_Str += "Use Internal GPS(Modem) : Yes \n";                  }
-                    if ((Device.Settings_Bitmask & 0x00000100u) > 0) { Ret_Val_Str += "Use Bluetooth Central : Yes \n";                    }
-                    if ((Device.Settings_Bitmask & 0x00000200u) > 0) { Ret_Val_Str += "Use Bluetooth Peripheral : Yes \n";                 }
-                    if ((Device.Settings_Bitmask & 0x00000400u) > 0) { Ret_Val_Str += "Use Money Tracker Application : Yes \n";            }
-                    if ((Device.Settings_Bitmask & 0x00000800u) > 0) { Ret_Val_Str += "Use Leech Connection Application : Yes \n";         }
-                    if ((Device.Settings_Bitmask & 0x00001000u) > 0) { Ret_Val_Str += "Use Trips/Parking Application : Yes \n";            }
-                    if ((Device.Settings_Bitmask & 0x00002000u) > 0) { Ret_Val_Str += "Use Simple Accident Application : Yes \n";          }
-                    if ((Device.Settings_Bitmask & 0x00004000u) > 0) { Ret_Val_Str += "Use Driving Behavior Application : Yes \n";         }
-                    if ((Device.Settings_Bitmask & 0x00008000u) > 0) { Ret_Val_Str += "Use Accident BlackBox Application : Yes \n";        }
-                    if ((Device.Settings_Bitmask & 0x00010000u) > 0) { Ret_Val_Str += "Use Parking DB Application : Yes \n";               }
-                    if ((Device.Settings_Bitmask & 0x00020000u) > 0) { Ret_Val_Str += "Use Special Tracking Mode Inside Modem : Yes \n";   }
-                    if ((Device.Settings_Bitmask & 0x00040000u) > 0) { Ret_Val_Str += "Use Device Leds : Yes \n";                          }
-                    if ((Device.Settings_Bitmask & 0x00080000u) > 0) { Ret_Val_Str += "Send Modem Statistics Messages : Yes \n";           }
-                    if ((Device.Settings_Bitmask & 0x00100000u) > 0) { Ret_Val_Str += "Use Power Optimizer Application : Yes \n";          }
-                    if ((Device.Settings_Bitmask & 0x00200000u) > 0) { Ret_Val_Str += "Use Weight Application : Yes \n";                   }
+                    if ((Device.Settings_Bitmask & 0x00000001u) > 0) { ToolTip_Text += "Use Movements Sensor : Yes \n";                     }
+                    if ((Device.Settings_Bitmask & 0x00000002u) > 0) { ToolTip_Text += "Use Accelerometer : Yes \n";                        }
+                    if ((Device.Settings_Bitmask & 0x00000004u) > 0) { ToolTip_Text += "Use Bluettoth : Yes \n";                            }
+                    if ((Device.Settings_Bitmask & 0x00000008u) > 0) { ToolTip_Text += "Use Enet5 : Yes \n";                                }
+                    if ((Device.Settings_Bitmask & 0x00000010u) > 0) { ToolTip_Text += "Use Battery Meassure : Yes \n";                     }
+                    if ((Device.Settings_Bitmask & 0x00000020u) > 0) { ToolTip_Text += "Use Modem : Yes \n";                                }
+                    if ((Device.Settings_Bitmask & 0x00000040u) > 0) { ToolTip_Text += "Use External GPS : Yes \n";                         }
+                    if ((Device.Settings_Bitmask & 0x00000080u) > 0) { ToolTip_Text += "Use Internal GPS(Modem) : Yes \n";                  }
+                    if ((Device.Settings_Bitmask & 0x00000100u) > 0) { ToolTip_Text += "Use Bluetooth Central : Yes \n";                    }
+                    if ((Device.Settings_Bitmask & 0x00000200u) > 0) { ToolTip_Text += "Use Bluetooth Peripheral : Yes \n";                 }
+                    if ((Device.Settings_Bitmask & 0x00000400u) > 0) { ToolTip_Text += "Use Money Tracker Application : Yes \n";            }
+                    if ((Device.Settings_Bitmask & 0x00000800u) > 0) { ToolTip_Text += "Use Leech Connection Application : Yes \n";         }
+                    if ((Device.Settings_Bitmask & 0x00001000u) > 0) { ToolTip_Text += "Use Trips/Parking Application : Yes \n";            }
+                    if ((Device.Settings_Bitmask & 0x00002000u) > 0) { ToolTip_Text += "Use Simple Accident Application : Yes \n";          }
+                    if ((Device.Settings_Bitmask & 0x00004000u) > 0) { ToolTip_Text += "Use Driving Behavior Application : Yes \n";         }
+                    if ((Device.Settings_Bitmask & 0x00008000u) > 0) { ToolTip_Text += "Use Accident BlackBox Application : Yes \n";        }
+                    if ((Device.Settings_Bitmask & 0x00010000u) > 0) { ToolTip_Text += "Use Parking DB Application : Yes \n";               }
+                    if ((Device.Settings_Bitmask & 0x00020000u) > 0) { ToolTip_Text += "Use Special Tracking Mode Inside Modem : Yes \n";   }
+                    if ((Device.Settings_Bitmask & 0x00040000u) > 0) { ToolTip_Text += "Use Device Leds : Yes \n";                          }
+                    if ((Device.Settings_Bitmask & 0x00080000u) > 0) { ToolTip_Text += "Send Modem Statistics Messages : Yes \n";           }
+                    if ((Device.Settings_Bitmask & 0x00100000u) > 0) { ToolTip_Text += "Use Power Optimizer Application : Yes \n";          }
+                    if ((Device.Settings_Bitmask & 0x00200000u) > 0) { ToolTip_Text += "Use Weight Application : Yes \n";                   }
                     // Both modem type lines are printed if both bits are set.
-                    if ((Device.Settings_Bitmask & 0x02000000u) > 0) { Ret_Val_Str += "Modem Type : TPM540(Sercomm) \n";                   }
-                    if ((Device.Settings_Bitmask & 0x04000000u) > 0) { Ret_Val_Str += "Modem Type : EG91(Quectel) \n";                     }
+                    if ((Device.Settings_Bitmask & 0x02000000u) > 0) { ToolTip_Text += "Modem Type : TPM540(Sercomm) \n";                   }
+                    if ((Device.Settings_Bitmask & 0x04000000u) > 0) { ToolTip_Text += "Modem Type : EG91(Quectel) \n";                     }
                 }
 
-                return Ret_Val_Str;
+                return ToolTip_Text;
             }
 
             return "";
