@@ -68,9 +68,9 @@ namespace BLE_Server
 
 
         //C'tor
-        public Client_Object(TcpClient _NewTCPClient)
+        public Client_Object(TcpClient New_TCP_Client)
         {
-            ClientSocket = _NewTCPClient;
+            ClientSocket = New_TCP_Client;
             Client_Process_Data = new Client_Process_Details();
             Last_Time_Read_Data_From_Client_Socket = DateTime.Now;
             // Sized from the socket's receive buffer, so one read can never fill more than this.
@@ -462,8 +462,8 @@ namespace BLE_Server
         /// </summary>
         private List<Fix_Message_Data> Read_From_Client_Socket()
         {
-            int Din = 0;
-            int ReadDin = 0;
+            int Bytes_To_Read = 0;
+            int Bytes_Read = 0;
             string Server_RowData_Message = "";
 
             try
@@ -482,13 +482,13 @@ namespace BLE_Server
 
                     // Reads no more than both the free space and the available bytes, so Read does
                     // not block.
-                    Din = Max_Buffer_Size - Last_Read_Data_Position;
-                    if (Din > ClientSocket.Available)
+                    Bytes_To_Read = Max_Buffer_Size - Last_Read_Data_Position;
+                    if (Bytes_To_Read > ClientSocket.Available)
                     {
-                        Din = ClientSocket.Available;
+                        Bytes_To_Read = ClientSocket.Available;
                     }
-                    ReadDin = ClientSocket.GetStream().Read(Incoming_Data_Buffer, Last_Read_Data_Position, Din);
-                    for (int i = 0; i < ReadDin; i++)
+                    Bytes_Read = ClientSocket.GetStream().Read(Incoming_Data_Buffer, Last_Read_Data_Position, Bytes_To_Read);
+                    for (int i = 0; i < Bytes_Read; i++)
                     {
                         try
                         {
@@ -504,7 +504,7 @@ namespace BLE_Server
                     }
 
                     Update_Server_Row_Data(Server_RowData_Message, true);
-                    Client_Process_Data.Total_Bytes_Recieved_Cnt = Client_Process_Data.Total_Bytes_Recieved_Cnt + ReadDin;
+                    Client_Process_Data.Total_Bytes_Recieved_Cnt = Client_Process_Data.Total_Bytes_Recieved_Cnt + Bytes_Read;
 
                     // Within 100 bytes of full, the unfinished tail is parsed as a frame and the
                     // buffer is reset, so it can never overflow.
@@ -728,7 +728,7 @@ namespace BLE_Server
                     {
                         if (End_Data_Position != -1)
                         {
-                            bool Last_Char_Was_Fix_CheckSum = false;
+                            bool Last_Char_Was_Escaped = false;
                             // Payload unescaping: 0x10 followed by 0x01 to 0x05 gives CR, LF, NUL,
                             // DC1 and DC3. A doubled 0x10, '$' or '*' gives one copy of that byte.
                             // The checksum is summed over the unescaped bytes.
@@ -738,70 +738,70 @@ namespace BLE_Server
                                 // the '*' comes right after it.
                                 if (i == End_Data_Position - 1)
                                 {//Last char!
-                                    Last_Char_Was_Fix_CheckSum = false;
+                                    Last_Char_Was_Escaped = false;
                                     Message.Message_Data.Add(Incoming_Data_Buffer[i]);
                                     Message.Message_Checksum += Incoming_Data_Buffer[i];
                                     i++;
                                 }
                                 else if ((Incoming_Data_Buffer[i] == 0x10) && (Incoming_Data_Buffer[i + 1] == 0x01))
                                 { //0x0D   0x10  //0x01
-                                    Last_Char_Was_Fix_CheckSum = true;
+                                    Last_Char_Was_Escaped = true;
                                     Message.Message_Data.Add(0x0D);
                                     Message.Message_Checksum += 0x0D;
                                     i = i + 2;
                                 }
                                 else if ((Incoming_Data_Buffer[i] == 0x10) && (Incoming_Data_Buffer[i + 1] == 0x02))
                                 { //0x0A   0x10  //0x02
-                                    Last_Char_Was_Fix_CheckSum = true;
+                                    Last_Char_Was_Escaped = true;
                                     Message.Message_Data.Add(0x0A);
                                     Message.Message_Checksum += 0x0A;
                                     i = i + 2;
                                 }
                                 else if ((Incoming_Data_Buffer[i] == 0x10) && (Incoming_Data_Buffer[i + 1] == 0x03))
                                 { //0x00    0x10  //0x03
-                                    Last_Char_Was_Fix_CheckSum = true;
+                                    Last_Char_Was_Escaped = true;
                                     Message.Message_Data.Add(0x00);
                                     Message.Message_Checksum += 0x00;
                                     i = i + 2;
                                 }
                                 else if ((Incoming_Data_Buffer[i] == 0x10) && (Incoming_Data_Buffer[i + 1] == 0x04))
                                 { //0x11   0x10 //0x04
-                                    Last_Char_Was_Fix_CheckSum = true;
+                                    Last_Char_Was_Escaped = true;
                                     Message.Message_Data.Add(0x11);
                                     Message.Message_Checksum += 0x11;
                                     i = i + 2;
                                 }
                                 else if ((Incoming_Data_Buffer[i] == 0x10) && (Incoming_Data_Buffer[i + 1] == 0x05))
                                 { //0x13    0x10   //0x05
-                                    Last_Char_Was_Fix_CheckSum = true;
+                                    Last_Char_Was_Escaped = true;
                                     Message.Message_Data.Add(0x13);
                                     Message.Message_Checksum += 0x13;
                                     i = i + 2;
                                 }
                                 else if ((Incoming_Data_Buffer[i] == 0x10) && (Incoming_Data_Buffer[i + 1] == 0x10))
                                 { //0x10  0x10
-                                    Last_Char_Was_Fix_CheckSum = true;
+                                    Last_Char_Was_Escaped = true;
                                     Message.Message_Data.Add(0x10);
                                     Message.Message_Checksum += 0x10;
                                     i = i + 2;
                                 }
                                 else if ((Incoming_Data_Buffer[i] == 0x24) && (Incoming_Data_Buffer[i + 1] == 0x24))
                                 { //0x24 0x24
-                                    Last_Char_Was_Fix_CheckSum = true;
+                                    Last_Char_Was_Escaped = true;
                                     Message.Message_Data.Add(0x24);
                                     Message.Message_Checksum += 0x24;
                                     i = i + 2;
                                 }
                                 else if ((Incoming_Data_Buffer[i] == 0x2A) && (Incoming_Data_Buffer[i + 1] == 0x2A))
                                 { //0x2A  0x2A
-                                    Last_Char_Was_Fix_CheckSum = true;
+                                    Last_Char_Was_Escaped = true;
                                     Message.Message_Data.Add(0x2A);
                                     Message.Message_Checksum += 0x2A;
                                     i = i + 2;
                                 }
                                 else
                                 {
-                                    Last_Char_Was_Fix_CheckSum = false;
+                                    Last_Char_Was_Escaped = false;
                                     Message.Message_Data.Add(Incoming_Data_Buffer[i]);
                                     Message.Message_Checksum += Incoming_Data_Buffer[i];
                                     i++;
@@ -813,7 +813,7 @@ namespace BLE_Server
                             // If the frame ends on an unpaired escape lead, or on a lone '$' or
                             // '*', that byte is kept for the next read instead of being counted
                             // here. It has still been added to the checksum.
-                            if ((Last_Char_Was_Fix_CheckSum == false))
+                            if ((Last_Char_Was_Escaped == false))
                             {//Try to remove pad character!
                              //0x2A - Star // 0x24 - Dollar //  0x10 - Delt
                              //10 02 is a line feed “\n”, 10 01 is a carriage return “\r”, 10 10 is a “<DLE>“, 10 03 is “<NUL>” 
@@ -870,7 +870,7 @@ namespace BLE_Server
 
             List<Fix_Message_Data> Messages_List = new List<Fix_Message_Data>();
             int Found_Message_Start_Pos = 0;
-            int Else_Message_Start_Pos = 0;
+            int Found_Message_End_Pos = 0;
             int Buffer_Pos = 0;
 
 
@@ -879,13 +879,13 @@ namespace BLE_Server
             {
                 if (Incoming_Data_Buffer[Buffer_Pos] == 0x0D)
                 {//Message end
-                    // A frame starting at offset 0 never has Else_Message_Start_Pos above 0 at its
+                    // A frame starting at offset 0 never has Found_Message_End_Pos above 0 at its
                     // CR, so a frame at the very front of the buffer is skipped.
-                    if (Else_Message_Start_Pos > 0)
+                    if (Found_Message_End_Pos > 0)
                     {
-                        if (Found_Message_Start_Pos != Else_Message_Start_Pos)
+                        if (Found_Message_Start_Pos != Found_Message_End_Pos)
                         {
-                            Messages_List.Add(Get_Message_Details(Found_Message_Start_Pos, Else_Message_Start_Pos));
+                            Messages_List.Add(Get_Message_Details(Found_Message_Start_Pos, Found_Message_End_Pos));
                         }
 
                     }
@@ -899,14 +899,14 @@ namespace BLE_Server
                         Buffer_Pos++;
                     }
                     Found_Message_Start_Pos = Buffer_Pos;
-                    Else_Message_Start_Pos = Buffer_Pos;
+                    Found_Message_End_Pos = Buffer_Pos;
                     // Once any CR is found, the forced flush is cancelled and the tail is kept,
                     // not dropped.
                     Force_Remove_From_Buffer = false;
                 }
                 else
                 {
-                    Else_Message_Start_Pos++;
+                    Found_Message_End_Pos++;
                     Buffer_Pos++;
 
                 }
@@ -918,20 +918,20 @@ namespace BLE_Server
             {
                 // A forced flush decodes the remaining bytes as one frame, with no CR, and then
                 // empties the buffer.
-                Messages_List.Add(Get_Message_Details(Found_Message_Start_Pos, Else_Message_Start_Pos));
+                Messages_List.Add(Get_Message_Details(Found_Message_Start_Pos, Found_Message_End_Pos));
                 Last_Read_Data_Position = 0;
             }
             else
-            if (Found_Message_Start_Pos != Else_Message_Start_Pos)
+            if (Found_Message_Start_Pos != Found_Message_End_Pos)
             {//need to remove from buffer some bytes!
                 // Moves the bytes after the last CR to the front. For example, with 10 bytes and a
                 // CR LF at positions 4 and 5, bytes 6 to 9 move to 0 to 3 and the count becomes 4.
-                int New_Counter = Else_Message_Start_Pos - Found_Message_Start_Pos;
-                for (int i = 0; i < New_Counter; i++)
+                int Tail_Length = Found_Message_End_Pos - Found_Message_Start_Pos;
+                for (int i = 0; i < Tail_Length; i++)
                 {
                     Incoming_Data_Buffer[i] = Incoming_Data_Buffer[i + Found_Message_Start_Pos];
                 }
-                Last_Read_Data_Position = New_Counter;
+                Last_Read_Data_Position = Tail_Length;
             }
             else
             {//No more read data needed
@@ -985,9 +985,8 @@ namespace BLE_Server
         {
             // Removes everything from the last ':', the port, so an IPv6 address keeps its inner
             // colons.
-            int IP_Postion = Original.LastIndexOf(":");
-            string Result = Original.Remove(IP_Postion);
-            return Result;
+            int Port_Separator_Position = Original.LastIndexOf(":");
+            return Original.Remove(Port_Separator_Position);
         }
 
 
@@ -1002,8 +1001,8 @@ namespace BLE_Server
                     // not consume data from the stream.
                     if (ClientSocket.Client.Poll(0, SelectMode.SelectRead))
                     {
-                        byte[] buff = new byte[1];
-                        if (ClientSocket.Client.Receive(buff, SocketFlags.Peek) == 0)
+                        byte[] Peek_Buffer = new byte[1];
+                        if (ClientSocket.Client.Receive(Peek_Buffer, SocketFlags.Peek) == 0)
                         {
                             return false;
                         }
