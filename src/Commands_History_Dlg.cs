@@ -13,11 +13,11 @@ namespace BLE_Server
     {
         private System.ComponentModel.IContainer components;
         private DataGridView Outgoing_Messages_Grid;
-        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn10;
-        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn11;
-        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn9;
-        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn7;
-        private DataGridViewTextBoxColumn Column7;
+        private DataGridViewTextBoxColumn CMD_Data_Column;
+        private DataGridViewTextBoxColumn CMD_Status_Column;
+        private DataGridViewTextBoxColumn Sending_Time_Column;
+        private DataGridViewTextBoxColumn Response_Time_Column;
+        private DataGridViewTextBoxColumn Response_Data_Column;
 
         //***************************************************
         public Commands_History_Dlg(string Device_IMEI, List<Command_To_Send_To_Device_Object> Commands_List)
@@ -94,11 +94,11 @@ namespace BLE_Server
             DataGridViewCellStyle dataGridViewCellStyle6 = new System.Windows.Forms.DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             this.Outgoing_Messages_Grid = new System.Windows.Forms.DataGridView();
-            this.dataGridViewTextBoxColumn10 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dataGridViewTextBoxColumn11 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dataGridViewTextBoxColumn9 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dataGridViewTextBoxColumn7 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.Column7 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.CMD_Data_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.CMD_Status_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Sending_Time_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Response_Time_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Response_Data_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.Outgoing_Messages_Grid)).BeginInit();
             this.SuspendLayout();
             // 
@@ -115,11 +115,11 @@ namespace BLE_Server
             this.Outgoing_Messages_Grid.ClipboardCopyMode = System.Windows.Forms.DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
             this.Outgoing_Messages_Grid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.Outgoing_Messages_Grid.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-            this.dataGridViewTextBoxColumn10,
-            this.dataGridViewTextBoxColumn11,
-            this.dataGridViewTextBoxColumn9,
-            this.dataGridViewTextBoxColumn7,
-            this.Column7});
+            this.CMD_Data_Column,
+            this.CMD_Status_Column,
+            this.Sending_Time_Column,
+            this.Response_Time_Column,
+            this.Response_Data_Column});
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             dataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
@@ -138,60 +138,60 @@ namespace BLE_Server
             this.Outgoing_Messages_Grid.Size = new System.Drawing.Size(1059, 295);
             this.Outgoing_Messages_Grid.TabIndex = 7;
             // 
-            // dataGridViewTextBoxColumn10
+            // CMD_Data_Column
             // 
-            this.dataGridViewTextBoxColumn10.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.dataGridViewTextBoxColumn10.FillWeight = 150F;
-            this.dataGridViewTextBoxColumn10.HeaderText = "CMD Data";
-            this.dataGridViewTextBoxColumn10.MinimumWidth = 150;
-            this.dataGridViewTextBoxColumn10.Name = "dataGridViewTextBoxColumn10";
-            this.dataGridViewTextBoxColumn10.ReadOnly = true;
-            this.dataGridViewTextBoxColumn10.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.dataGridViewTextBoxColumn10.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            this.dataGridViewTextBoxColumn10.ToolTipText = "The Original Message Sent To Device";
+            this.CMD_Data_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.CMD_Data_Column.FillWeight = 150F;
+            this.CMD_Data_Column.HeaderText = "CMD Data";
+            this.CMD_Data_Column.MinimumWidth = 150;
+            this.CMD_Data_Column.Name = "CMD_Data_Column";
+            this.CMD_Data_Column.ReadOnly = true;
+            this.CMD_Data_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.CMD_Data_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.CMD_Data_Column.ToolTipText = "The Original Message Sent To Device";
             // 
-            // dataGridViewTextBoxColumn11
+            // CMD_Status_Column
             // 
-            this.dataGridViewTextBoxColumn11.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.dataGridViewTextBoxColumn11.HeaderText = "CMD Status";
-            this.dataGridViewTextBoxColumn11.MinimumWidth = 60;
-            this.dataGridViewTextBoxColumn11.Name = "dataGridViewTextBoxColumn11";
-            this.dataGridViewTextBoxColumn11.ReadOnly = true;
-            this.dataGridViewTextBoxColumn11.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.dataGridViewTextBoxColumn11.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            this.dataGridViewTextBoxColumn11.ToolTipText = "The Message Sending Status";
+            this.CMD_Status_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.CMD_Status_Column.HeaderText = "CMD Status";
+            this.CMD_Status_Column.MinimumWidth = 60;
+            this.CMD_Status_Column.Name = "CMD_Status_Column";
+            this.CMD_Status_Column.ReadOnly = true;
+            this.CMD_Status_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.CMD_Status_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.CMD_Status_Column.ToolTipText = "The Message Sending Status";
             // 
-            // dataGridViewTextBoxColumn9
+            // Sending_Time_Column
             // 
-            this.dataGridViewTextBoxColumn9.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.dataGridViewTextBoxColumn9.HeaderText = "Sending Time";
-            this.dataGridViewTextBoxColumn9.MinimumWidth = 15;
-            this.dataGridViewTextBoxColumn9.Name = "dataGridViewTextBoxColumn9";
-            this.dataGridViewTextBoxColumn9.ReadOnly = true;
-            this.dataGridViewTextBoxColumn9.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.dataGridViewTextBoxColumn9.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            this.dataGridViewTextBoxColumn9.ToolTipText = "The Time The Message Is Send To Device";
+            this.Sending_Time_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.Sending_Time_Column.HeaderText = "Sending Time";
+            this.Sending_Time_Column.MinimumWidth = 15;
+            this.Sending_Time_Column.Name = "Sending_Time_Column";
+            this.Sending_Time_Column.ReadOnly = true;
+            this.Sending_Time_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.Sending_Time_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.Sending_Time_Column.ToolTipText = "The Time The Message Is Send To Device";
             // 
-            // dataGridViewTextBoxColumn7
+            // Response_Time_Column
             // 
-            this.dataGridViewTextBoxColumn7.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.dataGridViewTextBoxColumn7.HeaderText = "Response Time";
-            this.dataGridViewTextBoxColumn7.MinimumWidth = 15;
-            this.dataGridViewTextBoxColumn7.Name = "dataGridViewTextBoxColumn7";
-            this.dataGridViewTextBoxColumn7.ReadOnly = true;
-            this.dataGridViewTextBoxColumn7.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.dataGridViewTextBoxColumn7.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            this.dataGridViewTextBoxColumn7.ToolTipText = "The Time The Response Message Recieved From Device";
+            this.Response_Time_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.Response_Time_Column.HeaderText = "Response Time";
+            this.Response_Time_Column.MinimumWidth = 15;
+            this.Response_Time_Column.Name = "Response_Time_Column";
+            this.Response_Time_Column.ReadOnly = true;
+            this.Response_Time_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.Response_Time_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.Response_Time_Column.ToolTipText = "The Time The Response Message Recieved From Device";
             // 
-            // Column7
+            // Response_Data_Column
             // 
-            this.Column7.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.Column7.HeaderText = "Response Data";
-            this.Column7.MinimumWidth = 60;
-            this.Column7.Name = "Column7";
-            this.Column7.ReadOnly = true;
-            this.Column7.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.Column7.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.Response_Data_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.Response_Data_Column.HeaderText = "Response Data";
+            this.Response_Data_Column.MinimumWidth = 60;
+            this.Response_Data_Column.Name = "Response_Data_Column";
+            this.Response_Data_Column.ReadOnly = true;
+            this.Response_Data_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.Response_Data_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Commands_History_Dlg
             // 
