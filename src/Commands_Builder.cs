@@ -530,8 +530,7 @@ namespace BLE_Server
 
                     // Negative values, values above UInt32.MaxValue and non-numeric strings throw
                     // here, so they produce "".
-                    UInt32 Temp_UINT = Convert.ToUInt32(Parameter_Value);
-                    return Temp_UINT.ToString(CultureInfo.InvariantCulture);
+                    return Convert.ToUInt32(Parameter_Value).ToString(CultureInfo.InvariantCulture);
                 }
             }
             catch
@@ -550,8 +549,7 @@ namespace BLE_Server
                 if (Parameter_Value != null)
                 {
                     // This method is not used by the parameter map above.
-                    Int32 Temp_SINT = Convert.ToInt32(Parameter_Value);
-                    return Temp_SINT.ToString();
+                    return Convert.ToInt32(Parameter_Value).ToString();
                 }
             }
             catch
@@ -616,12 +614,12 @@ namespace BLE_Server
                 if (Command_Data != null && Command_Data != "")
                 {
                     // The Message CheckSum
-                    Byte Temp_Message_CheckSum = Get_Message_CheckSum(Command_Data);
+                    Byte Message_CheckSum = Get_Message_CheckSum(Command_Data);
 
                     // Fix Message Before Send - Fix Any '$' And Any Byte That Equal To Asic '13&10'
-                    string Temp_Fixed_Command_Data = Get_Fixed_Message_After_Byte_Replace(Command_Data);
+                    string Fixed_Command_Data = Get_Fixed_Message_After_Byte_Replace(Command_Data);
                     // Data that cannot be escaped (a character above 255) gives no frame at all.
-                    if (Temp_Fixed_Command_Data == "")
+                    if (Fixed_Command_Data == "")
                         return "";
 
                     // Return Result String Command (Start Byte + Command Data + CheckSum + "<CR><LF>")
@@ -629,10 +627,10 @@ namespace BLE_Server
                     // The start byte and the checksum separator are added after escaping. That
                     // keeps them as the only unescaped "$" and "*" in the frame.
                     Result_Command = "$";
-                    Result_Command += Temp_Fixed_Command_Data;
+                    Result_Command += Fixed_Command_Data;
                     Result_Command += "*";
                     // The checksum is written as two uppercase hex digits, e.g. 0x0A becomes "0A".
-                    Result_Command += Temp_Message_CheckSum.ToString("X2");
+                    Result_Command += Message_CheckSum.ToString("X2");
                     Result_Command += "\r\n";
 
                     return Result_Command;
@@ -711,65 +709,65 @@ namespace BLE_Server
             {
                 try
                 {
-                    List<byte> Temp_Fixed_Bytes = new List<byte>();
+                    List<byte> Fixed_Bytes = new List<byte>();
 
                     for (int i = 0; i < Original_Message.Length; i++)
                     {
                         // A character above 255 throws here, and the method then returns "".
-                        byte Temp_Byte = Convert.ToByte(Original_Message[i]);
-                        if (Temp_Byte == 13)
+                        byte Message_Byte = Convert.ToByte(Original_Message[i]);
+                        if (Message_Byte == 13)
                         {
-                            Temp_Fixed_Bytes.Add(16);
-                            Temp_Fixed_Bytes.Add(1);
+                            Fixed_Bytes.Add(16);
+                            Fixed_Bytes.Add(1);
                         }
-                        else if (Temp_Byte == 10)
+                        else if (Message_Byte == 10)
                         {
-                            Temp_Fixed_Bytes.Add(16);
-                            Temp_Fixed_Bytes.Add(2);
+                            Fixed_Bytes.Add(16);
+                            Fixed_Bytes.Add(2);
                         }
-                        else if (Temp_Byte == 0)
+                        else if (Message_Byte == 0)
                         {
-                            Temp_Fixed_Bytes.Add(16);
-                            Temp_Fixed_Bytes.Add(3);
+                            Fixed_Bytes.Add(16);
+                            Fixed_Bytes.Add(3);
                         }
-                        else if (Temp_Byte == 17)
+                        else if (Message_Byte == 17)
                         {
-                            Temp_Fixed_Bytes.Add(16);
-                            Temp_Fixed_Bytes.Add(4);
+                            Fixed_Bytes.Add(16);
+                            Fixed_Bytes.Add(4);
                         }
-                        else if (Temp_Byte == 19)
+                        else if (Message_Byte == 19)
                         {
-                            Temp_Fixed_Bytes.Add(16);
-                            Temp_Fixed_Bytes.Add(5);
+                            Fixed_Bytes.Add(16);
+                            Fixed_Bytes.Add(5);
                         }
-                        else if (Temp_Byte == 16)
+                        else if (Message_Byte == 16)
                         {
-                            Temp_Fixed_Bytes.Add(16);
-                            Temp_Fixed_Bytes.Add(16);
+                            Fixed_Bytes.Add(16);
+                            Fixed_Bytes.Add(16);
                         }
-                        else if (Temp_Byte == 36)
+                        else if (Message_Byte == 36)
                         {
                             // '$' Is Doubled
-                            Temp_Fixed_Bytes.Add(36);
-                            Temp_Fixed_Bytes.Add(36);
+                            Fixed_Bytes.Add(36);
+                            Fixed_Bytes.Add(36);
                         }
-                        else if (Temp_Byte == 42)
+                        else if (Message_Byte == 42)
                         {
                             // '*' Is Doubled
-                            Temp_Fixed_Bytes.Add(42);
-                            Temp_Fixed_Bytes.Add(42);
+                            Fixed_Bytes.Add(42);
+                            Fixed_Bytes.Add(42);
                         }
                         else
                         {
                             // Not a Problematic Byte - Add
-                            Temp_Fixed_Bytes.Add(Temp_Byte);
+                            Fixed_Bytes.Add(Message_Byte);
                         }
                     }
 
                     // ISO-8859-1 (code page 28591) turns each byte 0-255 into the character of the
                     // same value, so a byte above 127 comes back as itself.
-                    if (Temp_Fixed_Bytes.Count > 0)
-                        return Encoding.GetEncoding(28591).GetString(Temp_Fixed_Bytes.ToArray());
+                    if (Fixed_Bytes.Count > 0)
+                        return Encoding.GetEncoding(28591).GetString(Fixed_Bytes.ToArray());
                 }
                 catch
                 { }
