@@ -32,7 +32,7 @@ namespace BLE_Server
                     string Command_Data;
 
                     // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                    Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 4, true);
+                    Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.SAVE_PARAMETER_MESSAGE, true);
 
                     // Append Command Other Data
                     // Parameter ID
@@ -62,7 +62,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 3, true);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.PARAMETER_REQUEST_MESSAGE, true);
 
                 // Append Command Other Data
                 // Parameter ID
@@ -88,7 +88,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 102, true);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.ACTIVATE_TRACKING_MODE_MESSAGE, true);
 
                 // Append Command Other Data
 
@@ -130,7 +130,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 111, true);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.ACTIVATE_MOVING_STOP_MODE_MESSAGE, true);
 
                 // Append Command Other Data
 
@@ -175,7 +175,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 112, false);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.TURN_OFF_DEVICE_MESSAGE, false);
 
                 // There are no Other Data For This Command.
 
@@ -199,7 +199,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 117, true);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.LEECH_OPERATIONS_MESSAGE, true);
 
                 // Append Command Other Data
                 // There is One Param - value of Leech Byte
@@ -224,7 +224,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 103, false);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.DELETE_PARKING_DB_MESSAGE, false);
 
                 // Append Command Other Data
                 // There are no Other Data For This Command
@@ -248,7 +248,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 1, false);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.DEVICE_VERSION_MESSAGE, false);
 
                 // Append Command Other Data
                 // There are no Other Data For This Command
@@ -272,7 +272,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 99, false);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.DO_RESET_TO_DEVICE_MESSAGE, false);
 
                 // Append Command Other Data
                 // There are no Other Data For This Command
@@ -296,7 +296,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 5, false);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.REQUEST_DEVICE_LOCATION_MESSAGE, false);
 
                 // Append Command Other Data
                 // There are no Other Data For This Command
@@ -321,7 +321,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 108, true);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.MODEM_FOTA_MESSAGE, true);
 
                 // Append Command Other Data
                 Command_Data += File_Name;
@@ -351,7 +351,7 @@ namespace BLE_Server
                 if (Data != null && Data.Length > 0)
                 {
                     // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                    Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 104, true);
+                    Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.FIRMWARE_PACKET_MESSAGE, true);
 
                     // Convert and Append Command Data
                     for (int i = 0; i < Data.Length; i++)
@@ -378,7 +378,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 2, true);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.ACK_MESSAGE, true);
 
                 // Append Command Other Data
                 Command_Data += Original_Message_Reference_Number.ToString() + ",";
@@ -408,7 +408,7 @@ namespace BLE_Server
             try
             {
                 // Build Command Header (Device IMEI + Command ID (Message Type) + Reference Number)
-                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, 101, true);
+                Command_Data = Get_Command_Header(Device_IMEI, Command_Reference_Number, (byte)Messages_Types_Enum.HANDSHAKE_MESSAGE, true);
 
                 // Append Command Other Data
                 Command_Data += Original_Message_Reference_Number.ToString() + ",";
