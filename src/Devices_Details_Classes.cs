@@ -142,10 +142,10 @@ namespace BLE_Server
                 if (Val != null)
                 {
                     // A value that is not a DateTime throws here and is caught, giving "".
-                    DateTime DT = (DateTime)Val;
+                    DateTime Time_Stamp = (DateTime)Val;
 
-                    return string.Format("{0}/{1}/{2} {3}:{4}:{5}:{6}", DT.Year.ToString("0000"), DT.Month.ToString("00"), DT.Day.ToString("00"),
-                                        DT.Hour.ToString("00"), DT.Minute.ToString("00"), DT.Second.ToString("00"), DT.Millisecond.ToString("000"));
+                    return string.Format("{0}/{1}/{2} {3}:{4}:{5}:{6}", Time_Stamp.Year.ToString("0000"), Time_Stamp.Month.ToString("00"), Time_Stamp.Day.ToString("00"),
+                                        Time_Stamp.Hour.ToString("00"), Time_Stamp.Minute.ToString("00"), Time_Stamp.Second.ToString("00"), Time_Stamp.Millisecond.ToString("000"));
                 }
             }
             catch
@@ -213,11 +213,11 @@ namespace BLE_Server
             }
         }
 
-        public void Finish_To_Process_Command_According_To_Command_Refernce_Number(UInt32 Command_Ref_Number, string Command_Data, Command_To_Send_Status_Enum Status)
+        public void Finish_To_Process_Command_According_To_Command_Refernce_Number(UInt32 Command_Ref_Number, string Response_Data, Command_To_Send_Status_Enum Status)
         {
             int Command_Pos = Get_Command_Position_According_To_Command_Refernce_Number(Command_Ref_Number);
 
-            Do_Operations_While_Finish_To_Process_Command(Command_Pos, Command_Data, Status);
+            Do_Operations_While_Finish_To_Process_Command(Command_Pos, Response_Data, Status);
         }
 
 
@@ -336,17 +336,17 @@ namespace BLE_Server
             {
                 if (Message_Recieved != null)
                 {
-                    Save_DFU_Packet_Result_Enum result_type = (Save_DFU_Packet_Result_Enum)Message_Recieved.ACK_Result;
-                    string Result_Str = Global_Functions.Get_Save_DFU_Packet_Response_Command_Status_Description(result_type);
+                    Save_DFU_Packet_Result_Enum Packet_Result = (Save_DFU_Packet_Result_Enum)Message_Recieved.ACK_Result;
+                    string Result_Description = Global_Functions.Get_Save_DFU_Packet_Response_Command_Status_Description(Packet_Result);
 
                     // Any result other than New_Packet_Recieved ends the whole firmware transfer.
-                    if (result_type == Save_DFU_Packet_Result_Enum.New_Packet_Recieved)
+                    if (Packet_Result == Save_DFU_Packet_Result_Enum.New_Packet_Recieved)
                     {
-                        Do_Operations_While_Finish_To_Process_Command(Command_Position, Result_Str, Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK);
+                        Do_Operations_While_Finish_To_Process_Command(Command_Position, Result_Description, Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK);
                     }
                     else
                     {
-                        Do_Operations_While_Finish_To_Process_Command(Command_Position, Result_Str, Command_To_Send_Status_Enum.Finish_To_Send_And_Get_NCK);
+                        Do_Operations_While_Finish_To_Process_Command(Command_Position, Result_Description, Command_To_Send_Status_Enum.Finish_To_Send_And_Get_NCK);
                         // This must run after the current packet is finished so that it is not
                         // counted twice.
                         Reset_All_DFU_Commands_When_Get_NCK();
@@ -398,7 +398,7 @@ namespace BLE_Server
         }
 
 
-        private void Do_Operations_While_Finish_To_Process_Command(int Command_Position, string Command_Data, Command_To_Send_Status_Enum Status)
+        private void Do_Operations_While_Finish_To_Process_Command(int Command_Position, string Response_Data, Command_To_Send_Status_Enum Status)
         {
             try
             {
@@ -409,7 +409,7 @@ namespace BLE_Server
                     Last_Command_Response_Time = DateTime.Now;
                     Commands_List[Command_Position].Command_Status = Status;
                     Commands_List[Command_Position].Response_Time = DateTime.Now;
-                    Commands_List[Command_Position].Response_Data = Command_Data;
+                    Commands_List[Command_Position].Response_Data = Response_Data;
 
                     if (Status == Command_To_Send_Status_Enum.Finish_To_Send_And_Get_ACK)
                     {
