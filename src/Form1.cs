@@ -229,15 +229,15 @@ namespace BLE_Server
             {
                 int row_index = Row_Data_Grid.Rows.Add();
                 String Event_Type = Is_Recieved ? "Recieved" : "Send";
-                Color Sent_Color = Is_Recieved ? Color.DeepSkyBlue : Color.LimeGreen;
+                Color Row_Color = Is_Recieved ? Color.DeepSkyBlue : Color.LimeGreen;
 
                 Row_Data_Grid.Rows[row_index].Cells[0].Value = Global_Functions.Get_Current_DateTime_As_String();
                 Row_Data_Grid.Rows[row_index].Cells[1].Value = MAC;
                 Row_Data_Grid.Rows[row_index].Cells[2].Value = Event_Type;
                 Row_Data_Grid.Rows[row_index].Cells[3].Value = Data;
 
-                Row_Data_Grid.Rows[row_index].DefaultCellStyle.ForeColor = Sent_Color;
-                Row_Data_Grid.Rows[row_index].DefaultCellStyle.SelectionForeColor = Sent_Color; ;
+                Row_Data_Grid.Rows[row_index].DefaultCellStyle.ForeColor = Row_Color;
+                Row_Data_Grid.Rows[row_index].DefaultCellStyle.SelectionForeColor = Row_Color;
 
                 Row_Data_Grid.Rows[row_index].DefaultCellStyle.BackColor = Color.Black;
                 Row_Data_Grid.Rows[row_index].DefaultCellStyle.SelectionBackColor = Color.Black;
