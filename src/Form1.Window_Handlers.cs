@@ -710,10 +710,10 @@ namespace BLE_Server
         /// </summary>
         private void Start_Firmware_Update_Button_Click(object sender, EventArgs e)
         {
-            byte Number_Of_Files = 0;
+            byte Hardware_Type = 0;
             // The ZIP is parsed into DFU_Manager by ref. Packets are queued only when parsing
             // succeeds and the manager reports valid data.
-            if (BLE_FirmWare_Parser.Try_To_Parse_ZIP_File(Firmware_File_Result_Text_Box.Text, Prefrom_Hardware_Validation_CheckBox.Checked, ref DFU_Manager, ref Number_Of_Files) && DFU_Manager.Have_Valid_Data)
+            if (BLE_FirmWare_Parser.Try_To_Parse_ZIP_File(Firmware_File_Result_Text_Box.Text, Prefrom_Hardware_Validation_CheckBox.Checked, ref DFU_Manager, ref Hardware_Type) && DFU_Manager.Have_Valid_Data)
             {
                 List<string> Devices_List = Get_Clients_List_To_Send_Command("Firmware Update Commands");
                 if ((Devices_List != null) && (Devices_List.Count > 0))
