@@ -106,9 +106,9 @@ namespace BLE_Server
                         Show_Tool_Tip_Message("Successfuly Finish To Save Server Settings File.", false);
                     }
                 }
-                catch (Exception I)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("Have Error In File Saving " + I.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Have Error In File Saving " + ex.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -359,9 +359,9 @@ namespace BLE_Server
                     }
                 }
             }
-            catch (Exception I)
+            catch (Exception ex)
             {
-                MessageBox.Show(I.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -412,9 +412,9 @@ namespace BLE_Server
                     Grid.Refresh();
                 }
             }
-            catch (Exception I)
+            catch (Exception ex)
             {
-                MessageBox.Show(I.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -540,9 +540,9 @@ namespace BLE_Server
                     Debug_View_Grid.Refresh();
                 }
             }
-            catch (System.Exception I)
+            catch (System.Exception ex)
             {
-                MessageBox.Show(I.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -935,9 +935,9 @@ namespace BLE_Server
                     Total_Messages_Recieved_Label.Text = ("Total Messages Recieved: " + Total_Messages_Recieved.ToString());
                 }
             }
-            catch (Exception I)
+            catch (Exception ex)
             {
-                MessageBox.Show(I.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "BLE Server Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         
