@@ -854,33 +854,33 @@ namespace BLE_Server
                 else
                 {
                     //Advanced Mode
-                    Int16 Temp_X = 9999;
-                    Int16 Temp_Y = 9999;
-                    Int16 Temp_Z = 9999;
+                    Int16 X_To_Plot = 9999;
+                    Int16 Y_To_Plot = 9999;
+                    Int16 Z_To_Plot = 9999;
                     //Add X Accelerometer
                     if (View_X_CheckBox.Checked)
                     {
-                        Temp_X = X;
+                        X_To_Plot = X;
                     }
 
                     //Add Y Accelerometer
                     if (View_Y_CheckBox.Checked)
                     {
-                        Temp_Y = Y;
+                        Y_To_Plot = Y;
                     }
 
                     //Add Z Accelerometer
                     if (View_Z_CheckBox.Checked)
                     {
-                        Temp_Z = Z;
+                        Z_To_Plot = Z;
                     }
                     if (From_File_Opening)
                     {
-                        Accelerometer_X.AddPoint_When_Open_A_File(Temp_X, Temp_Y, Temp_Z, false);
+                        Accelerometer_X.AddPoint_When_Open_A_File(X_To_Plot, Y_To_Plot, Z_To_Plot, false);
                     }
                     else
                     {
-                        Accelerometer_X.AddPoint(Temp_X, Temp_Y, Temp_Z);
+                        Accelerometer_X.AddPoint(X_To_Plot, Y_To_Plot, Z_To_Plot);
                     }
                 }
 
