@@ -8,8 +8,8 @@ namespace BLE_Server
 {
     public partial class Form1
     {
-        // Seconds of monitor mode asked for by the Start Monitor Mode cell (chosen: the example of
-        // Get_Activate_118_Monitor_Command).
+        // Seconds of monitor mode asked for by the Start Monitor Mode cell: the value in the example
+        // of Get_Activate_118_Monitor_Command.
         private const UInt16 MONITOR_MODE_TIME_SECONDS = 300;
 
         /// <summary>
