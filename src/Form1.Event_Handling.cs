@@ -263,7 +263,7 @@ namespace BLE_Server
 
                         // Starting from the current row count places the new rows after those
                         // already written by Show_Event_Global_Fields, instead of over them.
-                        int i = Event_Details_Grid.Rows.Count; ;
+                        int i = Event_Details_Grid.Rows.Count;
 
                         Event_Details_Grid.Rows.Add(2);
                         Event_Details_Grid.Rows[i].Cells[0].Value = "Device ID";
@@ -301,7 +301,7 @@ namespace BLE_Server
 
                         Show_Event_Global_Fields(Message);
 
-                        int i = Event_Details_Grid.Rows.Count; ;
+                        int i = Event_Details_Grid.Rows.Count;
 
                         Event_Details_Grid.Rows.Add(2);
                         Event_Details_Grid.Rows[i].Cells[0].Value = "Device ID";
