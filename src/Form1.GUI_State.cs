@@ -667,7 +667,7 @@ namespace BLE_Server
                 Accelerometer_Z.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
                 Size Chart_Ctrl_Size = new Size();
-                Point Location = new Point(5, 5);
+                Point Chart_Location = new Point(5, 5);
 
                 Int32 Control_Top_Position = 5;
 
@@ -684,18 +684,18 @@ namespace BLE_Server
                 Accelerometer_Y.Size = Chart_Ctrl_Size;
                 Accelerometer_Z.Size = Chart_Ctrl_Size;
 
-                Location.Y = Control_Top_Position;
+                Chart_Location.Y = Control_Top_Position;
                 Control_Top_Position += One_Control_Height + 5;
 
-                Accelerometer_X.Location = Location;
-                Location.Y = Control_Top_Position;
+                Accelerometer_X.Location = Chart_Location;
+                Chart_Location.Y = Control_Top_Position;
                 Control_Top_Position += One_Control_Height + 5;
 
-                Accelerometer_Y.Location = Location;
-                Location.Y = Control_Top_Position;
+                Accelerometer_Y.Location = Chart_Location;
+                Chart_Location.Y = Control_Top_Position;
                 Control_Top_Position += One_Control_Height + 5;
 
-                Accelerometer_Z.Location = Location;
+                Accelerometer_Z.Location = Chart_Location;
             }
             else
             {
@@ -718,8 +718,7 @@ namespace BLE_Server
                 // Port names from GetPortNames are passed through
                 // Global_Functions.Get_Fixed_Port_Name before they are shown, so the list holds
                 // the adjusted names.
-                string PortName = Global_Functions.Get_Fixed_Port_Name(Ports[i]);
-                Comm_Ports_ComboBox.Items.Add(PortName);
+                Comm_Ports_ComboBox.Items.Add(Global_Functions.Get_Fixed_Port_Name(Ports[i]));
             }
 
             // With no ports the list stays empty and nothing is selected, so code that reads the
