@@ -138,7 +138,7 @@ namespace BLE_Server
                     {
                         // When the first byte is 0xFF it is left out of the sum. This matches the
                         // sender, which writes that flag without adding it to the checksum.
-                        if (Incoming_Data_Buffer[0] == 0xff)
+                        if (Incoming_Data_Buffer[0] == (byte)Version_Requested_Enum.Do_Not_Need_Ack)
                         {
                             for (int i = 1; i < Incoming_Data_Buffer.Count - 1; i++)
                             {
@@ -325,7 +325,7 @@ namespace BLE_Server
                     {
                         try
                         {
-                            Insert_Byte_Into_Array(ref Buffer_Array, ref Check_Sum, Convert.ToByte(Data_Array[i]), true, true);
+                            Insert_Byte_Into_Array(ref Buffer_Array, ref Check_Sum, Data_Array[i], true, true);
                         }
                         catch
                         {
