@@ -251,16 +251,15 @@ namespace BLE_Server
                     StreamReader SR = new StreamReader(Hardware_File_Name_And_Path);
                     SR.BaseStream.Position = 0;
 
-                    string Text = SR.ReadToEnd();
+                    string Hardware_Type_Text = SR.ReadToEnd();
 
                     SR.Close();
 
-                    Text = Text.Trim();
+                    Hardware_Type_Text = Hardware_Type_Text.Trim();
 
-                    if (Text != null && Text != "")
+                    if (Hardware_Type_Text != null && Hardware_Type_Text != "")
                     {
-                        byte Result = Convert.ToByte(Text);
-                        return Result;
+                        return Convert.ToByte(Hardware_Type_Text);
                     }
                 }
             }
