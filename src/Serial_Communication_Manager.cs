@@ -14,7 +14,7 @@ namespace BLE_Server
     /// </summary>
     public static class Serial_Communication_Manager
     {
-        public delegate void Serial_Communication_Manager_Notifications_Handler(Serial_Communication_Notification Error);
+        public delegate void Serial_Communication_Manager_Notifications_Handler(Serial_Communication_Notification Notification);
 
          #region Consts
 
@@ -416,7 +416,7 @@ namespace BLE_Server
                     //Send ACK Back
                     Enet3_Manager.Send_Ack_Or_Nck(Serial_Port, true);
 
-                    Device_ACK_Message Res = new Device_ACK_Message(); ;
+                    Device_ACK_Message Res = new Device_ACK_Message();
                     Res.Original_Message_Refernce_Number = Serial_Commands_Manager.Command_To_Send.Command_Reference_Number;
                     Res.ACK_Result = Convert.ToByte(Curr_Incoming_Data[1]);
                     Res.Save_Parameter_ID = Convert.ToUInt16(Curr_Incoming_Data[2]);
@@ -444,7 +444,7 @@ namespace BLE_Server
                     //Send ACK Back
                     Enet3_Manager.Send_Ack_Or_Nck(Serial_Port, true);
 
-                    Device_ACK_Message Res = new Device_ACK_Message(); ;
+                    Device_ACK_Message Res = new Device_ACK_Message();
                     Res.Original_Message_Refernce_Number = Serial_Commands_Manager.Command_To_Send.Command_Reference_Number;
                     Res.ACK_Result = Convert.ToByte(Curr_Incoming_Data[2]);
                     Commands_Manager.Try_To_Update_Command_Status_When_ACK_Messsage_Recieved("Serial",Res);
@@ -466,7 +466,7 @@ namespace BLE_Server
                 // result. No ACK is sent back for this type.
                 if (Incoming_Data_Buffer != null && Incoming_Data_Buffer.Count >= 7 && Incoming_Data_Buffer[5] == 2)
                 {
-                    Device_ACK_Message Res = new Device_ACK_Message(); ;
+                    Device_ACK_Message Res = new Device_ACK_Message();
                     Res.Original_Message_Refernce_Number = Serial_Commands_Manager.Command_To_Send.Command_Reference_Number;
                     Res.ACK_Result = Incoming_Data_Buffer[6];
                     Commands_Manager.Try_To_Update_Command_Status_When_ACK_Messsage_Recieved("Serial",Res);
