@@ -281,13 +281,11 @@ namespace BLE_Server
             {
                 if (Parameter_ID_Str != null && Parameter_ID_Str != "")
                 {
-                    int Index = Parameter_ID_Str.IndexOf("ParameterID_");
+                    int Prefix_Index = Parameter_ID_Str.IndexOf("ParameterID_");
 
-                    if (Index >= 0)
+                    if (Prefix_Index >= 0)
                     {
-                        string Before_Conversion_Result_String = Parameter_ID_Str.Remove(Index, 12);
-                        UInt16 Result = Convert.ToUInt16(Before_Conversion_Result_String);
-                        return Result;
+                        return Convert.ToUInt16(Parameter_ID_Str.Remove(Prefix_Index, 12));
                     }
                 }
             }
