@@ -223,13 +223,13 @@ namespace BLE2Lin_PC_Interface
             try
             {
                 string[] Fields = Line.Split(' ');
-                string Text = Line.Substring(Fields[0].Length).Trim();
+                string Rest_Of_Line = Line.Substring(Fields[0].Length).Trim();
                 object Message = null;
 
                 switch (Fields[0])
                 {
                     case "VERSION":
-                        Message = new Adaptor_Version_Message { Version = Text };
+                        Message = new Adaptor_Version_Message { Version = Rest_Of_Line };
                         break;
                     case "ADV":
                         Message = new Advertising_Data_Message
@@ -257,7 +257,7 @@ namespace BLE2Lin_PC_Interface
                         };
                         break;
                     case "ERROR":
-                        Message = new Adaptor_Error_Message { Error_Text = Text };
+                        Message = new Adaptor_Error_Message { Error_Text = Rest_Of_Line };
                         break;
                 }
 
