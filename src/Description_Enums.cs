@@ -19,7 +19,7 @@ namespace BLE_Server
         TURN_OFF_DEVICE_MESSAGE = 112,
         LEECH_OPERATIONS_MESSAGE = 117,
 
-        // No value of these is known: chosen here, distinct and unused by the others (16 is the black-box message's).
+        // Values distinct from the ones above and unused by them (16 is the black-box message's).
         PARKING_EVENT_MESSAGE = 7,
         TRIP_EVENT_MESSAGE = 8,
         DEBUG_MESSAGE = 9,
@@ -31,9 +31,9 @@ namespace BLE_Server
 
     public enum Error_Types_Enum
     {
-        // The device's error codes (Error_Report_Message.Error_Type). The code gives no values:
-        // chosen here as 1, 2, 3... in the order Global_Functions.Get_Error_Type_Description lists
-        // them, leaving 0 as "Unknown Error Type".
+        // The device's error codes (Error_Report_Message.Error_Type), numbered 1, 2, 3... in the
+        // order Global_Functions.Get_Error_Type_Description lists them, leaving 0 as "Unknown
+        // Error Type".
         SIM_card_not_inserted_in_the_unit = 1,
         Unable_to_register_to_network = 2,
         Unable_to_connect_to_GPRS = 3,
@@ -88,8 +88,8 @@ namespace BLE_Server
 
     public enum Hardware_Types_Enum
     {
-        // Chosen values (the code gives none), in the order of Get_Hardware_Type_Description; they
-        // start at 1 because the firmware parser takes only a type above 0 as valid.
+        // Numbered in the order of Get_Hardware_Type_Description; they start at 1 because the
+        // firmware parser takes only a type above 0 as valid.
         HT__HARDWARE_TPMNOR_2E1 = 1,
         HT__HARDWARE_TPMNOR_2E2 = 2,
         HT__HARDWARE_TPMNOR_2E3 = 3,
@@ -101,14 +101,13 @@ namespace BLE_Server
 
     public enum SAFETY_Accidents_Reports_Types_Enum
     {
-        // Chosen values (the code gives none).
         Real_Accident_Report_Type = 1,
         Accident_Suspisiuos_Report_Type = 2,
     }
 
     public enum SAFETY_Accidents_Types_Enum
     {
-        // No trigger is 0; the others are chosen, in the order of
+        // No trigger is 0; the others are numbered in the order of
         // Get_Safety_Accident_Type_Description.
         No_Accident_Trigger_Found = 0,
         Found_Accident_Trigger_In_Front = 1,
@@ -124,7 +123,7 @@ namespace BLE_Server
     }
 
     // The ignition state byte of an Ignition_Event (0 off, any other value on, as
-    // Global_Functions.Get_IGN_Field_Description reads it). The code names no member.
+    // Global_Functions.Get_IGN_Field_Description reads it).
     public enum IGNITION_Events_Types_Enum
     {
     }

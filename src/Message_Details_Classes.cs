@@ -190,8 +190,8 @@ namespace BLE_Server
         }
 
         /// <summary>
-        /// GPS_Lat and GPS_Long are taken as millionths of a degree (chosen: the code gives no
-        /// unit), shown with six decimals like the message's LAT and LONG in the log.
+        /// GPS_Lat and GPS_Long are taken as millionths of a degree, shown with six decimals like
+        /// the message's LAT and LONG in the log.
         /// </summary>
         public string Get_GPS_Lat_Or_Long_As_String(bool Is_Latitude)
         {

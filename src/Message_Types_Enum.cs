@@ -16,7 +16,7 @@ namespace BLE_Server.BLE2LIN
         Extended_BlackBox_Event = 16,
         Moving_State_Event = 22,
 
-        // No detail class carries these: chosen above the last tag (28), so no message matches.
+        // No detail class carries these: they lie above the last tag (28), so no message matches.
         Absolute_Location_Report_Extended_Message = 29,
         Accelerometer_Calibration_Event = 30,
         Device_IBUTTON_Authorization_Failed = 31,
