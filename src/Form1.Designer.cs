@@ -43,11 +43,11 @@ namespace BLE_Server
             this.View_X_CheckBox = new System.Windows.Forms.CheckBox();
             this.View_Y_CheckBox = new System.Windows.Forms.CheckBox();
             this.View_Z_CheckBox = new System.Windows.Forms.CheckBox();
-            this.splitContainer2 = new System.Windows.Forms.SplitContainer();
+            this.Event_Details_Split_Container = new System.Windows.Forms.SplitContainer();
             this.Event_Details_Grid = new System.Windows.Forms.DataGridView();
             this.Event_Details_Name_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Event_Details_Value_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.Event_Description_GroupBox = new System.Windows.Forms.GroupBox();
             this.Event_Description_Label = new System.Windows.Forms.Label();
             this.Accelerometer_X = new ERM_Acceleration_Ctrl.Chart_Ctrl();
             this.Accelerometer_Y = new ERM_Acceleration_Ctrl.Chart_Ctrl();
@@ -127,7 +127,7 @@ namespace BLE_Server
             this.Debug_Direction_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Debug_Data_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Map_Tab_Page = new System.Windows.Forms.TabPage();
-            this.erM_Map_Ctrl1 = new ERM_Map_Ctrl.ERM_Map_Ctrl();
+            this.Events_Map_Ctrl = new ERM_Map_Ctrl.ERM_Map_Ctrl();
             this.Bluetooth_Tab_Page = new System.Windows.Forms.TabPage();
             this.Bluetooth_Split_Container = new System.Windows.Forms.SplitContainer();
             this.Adv_GroupBox = new System.Windows.Forms.GroupBox();
@@ -184,12 +184,12 @@ namespace BLE_Server
             this.Events_Split_Container.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.Grid)).BeginInit();
             this.Events_Buttons_Panel.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).BeginInit();
-            this.splitContainer2.Panel1.SuspendLayout();
-            this.splitContainer2.Panel2.SuspendLayout();
-            this.splitContainer2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.Event_Details_Split_Container)).BeginInit();
+            this.Event_Details_Split_Container.Panel1.SuspendLayout();
+            this.Event_Details_Split_Container.Panel2.SuspendLayout();
+            this.Event_Details_Split_Container.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.Event_Details_Grid)).BeginInit();
-            this.groupBox3.SuspendLayout();
+            this.Event_Description_GroupBox.SuspendLayout();
             this.Filters_Panel.SuspendLayout();
             this.Parameters_Tab_Page.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.Parameters_Grid)).BeginInit();
@@ -387,7 +387,7 @@ namespace BLE_Server
             this.Events_Split_Container.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.Events_Split_Container.Panel1.Controls.Add(this.Grid);
             this.Events_Split_Container.Panel1.Controls.Add(this.Events_Buttons_Panel);
-            this.Events_Split_Container.Panel2.Controls.Add(this.splitContainer2);
+            this.Events_Split_Container.Panel2.Controls.Add(this.Event_Details_Split_Container);
             this.Events_Split_Container.Size = new System.Drawing.Size(1030, 640);
             this.Events_Split_Container.SplitterDistance = 300;
             // 
@@ -550,19 +550,19 @@ namespace BLE_Server
             this.View_Z_CheckBox.Name = "View_Z_CheckBox";
             this.View_Z_CheckBox.Text = "Z";
             // 
-            // splitContainer2
+            // Event_Details_Split_Container
             // 
-            this.splitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.splitContainer2.Name = "splitContainer2";
-            this.splitContainer2.Panel1.Controls.Add(this.Event_Details_Grid);
-            this.splitContainer2.Panel1.Controls.Add(this.groupBox3);
-            this.splitContainer2.Panel2.Controls.Add(this.Accelerometer_X);
-            this.splitContainer2.Panel2.Controls.Add(this.Accelerometer_Y);
-            this.splitContainer2.Panel2.Controls.Add(this.Accelerometer_Z);
+            this.Event_Details_Split_Container.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.Event_Details_Split_Container.Name = "Event_Details_Split_Container";
+            this.Event_Details_Split_Container.Panel1.Controls.Add(this.Event_Details_Grid);
+            this.Event_Details_Split_Container.Panel1.Controls.Add(this.Event_Description_GroupBox);
+            this.Event_Details_Split_Container.Panel2.Controls.Add(this.Accelerometer_X);
+            this.Event_Details_Split_Container.Panel2.Controls.Add(this.Accelerometer_Y);
+            this.Event_Details_Split_Container.Panel2.Controls.Add(this.Accelerometer_Z);
             // The charts are laid out by On_Resize from this panel's size, so they follow it when the splitter moves too.
-            this.splitContainer2.Panel2.Resize += new System.EventHandler(this.On_Resize);
-            this.splitContainer2.Size = new System.Drawing.Size(1030, 336);
-            this.splitContainer2.SplitterDistance = 480;
+            this.Event_Details_Split_Container.Panel2.Resize += new System.EventHandler(this.On_Resize);
+            this.Event_Details_Split_Container.Size = new System.Drawing.Size(1030, 336);
+            this.Event_Details_Split_Container.SplitterDistance = 480;
             // 
             // Event_Details_Grid
             // 
@@ -589,13 +589,13 @@ namespace BLE_Server
             this.Event_Details_Value_Column.HeaderText = "Value";
             this.Event_Details_Value_Column.Name = "Event_Details_Value_Column";
             // 
-            // groupBox3
+            // Event_Description_GroupBox
             // 
-            this.groupBox3.Controls.Add(this.Event_Description_Label);
-            this.groupBox3.Dock = System.Windows.Forms.DockStyle.Top;
-            this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(480, 55);
-            this.groupBox3.Text = "Event Description";
+            this.Event_Description_GroupBox.Controls.Add(this.Event_Description_Label);
+            this.Event_Description_GroupBox.Dock = System.Windows.Forms.DockStyle.Top;
+            this.Event_Description_GroupBox.Name = "Event_Description_GroupBox";
+            this.Event_Description_GroupBox.Size = new System.Drawing.Size(480, 55);
+            this.Event_Description_GroupBox.Text = "Event Description";
             // 
             // Event_Description_Label
             // 
@@ -1240,14 +1240,14 @@ namespace BLE_Server
             // 
             // Map_Tab_Page
             // 
-            this.Map_Tab_Page.Controls.Add(this.erM_Map_Ctrl1);
+            this.Map_Tab_Page.Controls.Add(this.Events_Map_Ctrl);
             this.Map_Tab_Page.Name = "Map_Tab_Page";
             this.Map_Tab_Page.Text = "Map";
             // 
-            // erM_Map_Ctrl1
+            // Events_Map_Ctrl
             // 
-            this.erM_Map_Ctrl1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.erM_Map_Ctrl1.Name = "erM_Map_Ctrl1";
+            this.Events_Map_Ctrl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.Events_Map_Ctrl.Name = "Events_Map_Ctrl";
             // 
             // Bluetooth_Tab_Page
             // 
@@ -1601,13 +1601,13 @@ namespace BLE_Server
             ((System.ComponentModel.ISupportInitialize)(this.Grid)).EndInit();
             this.Events_Buttons_Panel.ResumeLayout(false);
             this.Events_Buttons_Panel.PerformLayout();
-            this.splitContainer2.Panel1.ResumeLayout(false);
-            this.splitContainer2.Panel2.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).EndInit();
-            this.splitContainer2.ResumeLayout(false);
+            this.Event_Details_Split_Container.Panel1.ResumeLayout(false);
+            this.Event_Details_Split_Container.Panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.Event_Details_Split_Container)).EndInit();
+            this.Event_Details_Split_Container.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.Event_Details_Grid)).EndInit();
-            this.groupBox3.ResumeLayout(false);
-            this.groupBox3.PerformLayout();
+            this.Event_Description_GroupBox.ResumeLayout(false);
+            this.Event_Description_GroupBox.PerformLayout();
             this.Filters_Panel.ResumeLayout(false);
             this.Parameters_Tab_Page.ResumeLayout(false);
             this.Parameters_Tab_Page.PerformLayout();
@@ -1695,11 +1695,11 @@ namespace BLE_Server
         private System.Windows.Forms.CheckBox View_X_CheckBox;
         private System.Windows.Forms.CheckBox View_Y_CheckBox;
         private System.Windows.Forms.CheckBox View_Z_CheckBox;
-        private System.Windows.Forms.SplitContainer splitContainer2;
+        private System.Windows.Forms.SplitContainer Event_Details_Split_Container;
         private System.Windows.Forms.DataGridView Event_Details_Grid;
         private System.Windows.Forms.DataGridViewTextBoxColumn Event_Details_Name_Column;
         private System.Windows.Forms.DataGridViewTextBoxColumn Event_Details_Value_Column;
-        private System.Windows.Forms.GroupBox groupBox3;
+        private System.Windows.Forms.GroupBox Event_Description_GroupBox;
         private System.Windows.Forms.Label Event_Description_Label;
         private ERM_Acceleration_Ctrl.Chart_Ctrl Accelerometer_X;
         private ERM_Acceleration_Ctrl.Chart_Ctrl Accelerometer_Y;
@@ -1779,7 +1779,7 @@ namespace BLE_Server
         private System.Windows.Forms.DataGridViewTextBoxColumn Debug_Direction_Column;
         private System.Windows.Forms.DataGridViewTextBoxColumn Debug_Data_Column;
         private System.Windows.Forms.TabPage Map_Tab_Page;
-        private ERM_Map_Ctrl.ERM_Map_Ctrl erM_Map_Ctrl1;
+        private ERM_Map_Ctrl.ERM_Map_Ctrl Events_Map_Ctrl;
         private System.Windows.Forms.TabPage Bluetooth_Tab_Page;
         private System.Windows.Forms.SplitContainer Bluetooth_Split_Container;
         private System.Windows.Forms.GroupBox Adv_GroupBox;

@@ -237,7 +237,7 @@ namespace BLE_Server
                     }
                     // A version report carries no position, so the map only recentres. Any
                     // exception thrown earlier in the try skips this call.
-                    erM_Map_Ctrl1.Show_Map_Center_Only();
+                    Events_Map_Ctrl.Show_Map_Center_Only();
                 }
                 catch { }
             }
@@ -276,7 +276,7 @@ namespace BLE_Server
                     // The event is located on the map by the device IMEI and message reference
                     // number. This runs even when Msg is null, but still only after a successful
                     // cast.
-                    erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                    Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
 
                 }
                 catch { }
@@ -311,7 +311,7 @@ namespace BLE_Server
                         Event_Details_Grid.Rows[i].Cells[1].Value = Msg.Device_Version;
                         i++;
                     }
-                    erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                    Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
 
                 }
                 catch { }
@@ -350,7 +350,7 @@ namespace BLE_Server
                         i++;
                     }
                     // Error reports are not placed on the map; the map only recentres.
-                    erM_Map_Ctrl1.Show_Map_Center_Only();
+                    Events_Map_Ctrl.Show_Map_Center_Only();
                 }
                 catch { }
             }
@@ -381,7 +381,7 @@ namespace BLE_Server
                         Event_Details_Grid.Rows[i].Cells[1].Value = Msg.Start_Auto_Tracking_Reason_Description;
                     }
                     // No event marker is placed for this report; the map only recentres.
-                    erM_Map_Ctrl1.Show_Map_Center_Only();
+                    Events_Map_Ctrl.Show_Map_Center_Only();
 
                 }
                 catch { }
@@ -413,7 +413,7 @@ namespace BLE_Server
                         Event_Details_Grid.Rows[i].Cells[0].Value = "Device Status";
                         Event_Details_Grid.Rows[i].Cells[1].Value = Msg.Start_Stop_Movements_Status_Description;
 
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
 
                 }
@@ -459,7 +459,7 @@ namespace BLE_Server
                         Event_Details_Grid.Rows[i].Cells[0].Value = "TCOIN RSSI";
                         Event_Details_Grid.Rows[i].Cells[1].Value = Msg.TCOIN_RSSI;
                         i++;
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
 
                 }
@@ -484,7 +484,7 @@ namespace BLE_Server
 
                         Show_Event_Global_Fields(Message);
 
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
 
                 }
@@ -523,7 +523,7 @@ namespace BLE_Server
                         i++;
 
 
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
 
                 }
@@ -555,7 +555,7 @@ namespace BLE_Server
                         Event_Details_Grid.Rows[i].Cells[0].Value = "Stop Auto Tracking Reason";
                         Event_Details_Grid.Rows[i].Cells[1].Value = Msg.Stop_Auto_Tracking_Reason_Description;
                     }
-                    erM_Map_Ctrl1.Show_Map_Center_Only();
+                    Events_Map_Ctrl.Show_Map_Center_Only();
 
                 }
                 catch { }
@@ -579,7 +579,7 @@ namespace BLE_Server
                         Set_Event_Description("Location Report Message");
                         Show_Event_Global_Fields(Message);
 
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
 
                 }
@@ -639,7 +639,7 @@ namespace BLE_Server
                             i++;
                         }
 
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
 
                     }
 
@@ -682,7 +682,7 @@ namespace BLE_Server
                         i++;
 
 
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
 
                 }
@@ -732,7 +732,7 @@ namespace BLE_Server
                         i++;
 
 
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
 
                 }
@@ -822,7 +822,7 @@ namespace BLE_Server
                         }
                     }
                     // Black-box packets are not placed on the map; the map only recentres.
-                    erM_Map_Ctrl1.Show_Map_Center_Only();
+                    Events_Map_Ctrl.Show_Map_Center_Only();
 
                 }
                 catch { }
@@ -880,7 +880,7 @@ namespace BLE_Server
                         Accelerometer_Z.Refresh();
                     }
                     // Accident black-box data has no map position here, so the map only recentres.
-                    erM_Map_Ctrl1.Show_Map_Center_Only();
+                    Events_Map_Ctrl.Show_Map_Center_Only();
                 }
                 catch { }
             }

@@ -653,27 +653,27 @@ namespace BLE_Server
                     if (Message_Type == (byte)Message_Types_Enum.Gps_Debug_Location_Report_OK_Message)
                     {
                         //GPS_Debug_Message
-                        erM_Map_Ctrl1.Add_GPS_Debug_Location_To_Map(Global_Functions.Convert_GPS_Debug_Object(Message.Device_IMEI, (GPS_Debug_Message)(Message.Message_Details), Message.Message_Reference_Number));
+                        Events_Map_Ctrl.Add_GPS_Debug_Location_To_Map(Global_Functions.Convert_GPS_Debug_Object(Message.Device_IMEI, (GPS_Debug_Message)(Message.Message_Details), Message.Message_Reference_Number));
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Absolute_Location_Report_Basic_Message)
                     {
                         //Absolute_Location_Report_Basic_Message
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Absolute_Location_Report_Extended_Message)
                     {
                         //Absolute_Location_Report_Extended_Message
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Power_Monitoring_Event)
                     {
                         //Power_Monitoring_Event
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Moving_State_Event)
                     {
                         //Moving_State_Event
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Device Start/Stop Moving Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Device Start/Stop Moving Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Parking_State)
                     {
@@ -681,32 +681,32 @@ namespace BLE_Server
                         Parking_Event_Message Parking_Data = (Parking_Event_Message)Message.Message_Details;
                         // Parking coordinates come from Parking_Event_Message rather than the
                         // outer message, and the time is passed as null.
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Parking_Data.Parking_Latitude), Convert.ToDouble(Parking_Data.Parking_Longitude), null, "Prking Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Parking_Data.Parking_Latitude), Convert.ToDouble(Parking_Data.Parking_Longitude), null, "Prking Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Consolidated_Accident_Event)
                     {
                         //Consolidated_Accident_Event
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Accelerometer_Calibration_Event)
                     {
                         //Accelerometer_Calibration_Event
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Device_IBUTTON_Authorization_Failed)
                     {
                         //Device_IBUTTON_Authorization_Failed
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Device_IBUTTON_Periodic_Message)
                     {
                         //Device_IBUTTON_Periodic_Message
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
                     }
                     else if (Message_Type == (byte)Message_Types_Enum.Device_On_External_Power_Source_Event)
                     {
                         //Device_On_External_Power_Source_Event
-                        erM_Map_Ctrl1.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
+                        Events_Map_Ctrl.Add_Regular_Location_To_Map(Message.Device_IMEI, Message.Message_Reference_Number, Convert.ToDouble(Message.LAT), Convert.ToDouble(Message.LONG), Global_Functions.Convert_GPS_Date_And_Time(Message.EDT), "Location Report Event");
                     }
                     
                 }
@@ -962,7 +962,7 @@ namespace BLE_Server
             // stored message.
             Total_Messages_Recieved = 0;
             Total_Messages_Recieved_Label.Text = ("Total Messages Recieved: 0");
-            erM_Map_Ctrl1.Remove_All_PODs_From_Map();
+            Events_Map_Ctrl.Remove_All_PODs_From_Map();
             Set_Event_Description("");
             //Add Messages To GUI
             if (Server_Incoming_Messages_List != null && Server_Incoming_Messages_List.Count > 0)

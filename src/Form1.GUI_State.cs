@@ -359,7 +359,7 @@ namespace BLE_Server
             Total_Messages_Recieved_Label.Text = "Total Messages Recieved: " + Total_Messages_Recieved.ToString();
             Total_Errors_Label.Text = "Total Errors: " + Client_Service.Total_Server_Errors_Cnt;
 
-            erM_Map_Ctrl1.Remove_All_PODs_From_Map();
+            Events_Map_Ctrl.Remove_All_PODs_From_Map();
 
             Set_Event_Description("");
 
@@ -671,8 +671,8 @@ namespace BLE_Server
 
                 Int32 Control_Top_Position = 5;
 
-                Int32 Parent_Width = splitContainer2.Panel2.Width - 5;
-                Int32 Parent_Height = splitContainer2.Panel2.Height - 5;
+                Int32 Parent_Width = Event_Details_Split_Container.Panel2.Width - 5;
+                Int32 Parent_Height = Event_Details_Split_Container.Panel2.Height - 5;
                 Int32 Parent_Height_To_Work_With = Parent_Height - 5;
                 Int32 One_Control_Height = (Parent_Height_To_Work_With / 3) - 5;
                 Int32 One_Control_Width = Parent_Width - 10;

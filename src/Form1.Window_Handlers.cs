@@ -46,7 +46,7 @@ namespace BLE_Server
                     }
 
                     // Trip events carry no position of their own, so the map only recenters.
-                    erM_Map_Ctrl1.Show_Map_Center_Only();
+                    Events_Map_Ctrl.Show_Map_Center_Only();
                 }
                 catch { }
             }
@@ -86,7 +86,7 @@ namespace BLE_Server
                     }
 
                     // The modem FOTA status has no location, so only the map centre is shown.
-                    erM_Map_Ctrl1.Show_Map_Center_Only();
+                    Events_Map_Ctrl.Show_Map_Center_Only();
                 }
                 catch { }
             }
@@ -120,7 +120,7 @@ namespace BLE_Server
                         Event_Details_Grid.Rows[Index].Cells[1].Value = Event.RSSI;
                         Index++;
                         // The map looks the event up by device IMEI and message reference number.
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
                 }
                 catch { }
@@ -152,7 +152,7 @@ namespace BLE_Server
 
                     // This runs even when the cast result is null, and so does the map recenter.
                     // Only the grid rows depend on Event.
-                    erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                    Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                 }
                 catch { }
             }
@@ -175,7 +175,7 @@ namespace BLE_Server
 
                         Show_Event_Global_Fields(Message);
 
-                        erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+                        Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
                     }
                 }
                 catch { }
@@ -278,10 +278,10 @@ namespace BLE_Server
         private void Set_Event_Description(string Description)
         {
             Event_Description_Label.Text = Description;
-            // The label is centred horizontally in groupBox3. Its width must already reflect the
-            // new text, so the Text assignment has to come first. For example, a box 400 wide with
-            // a label 120 wide gives X = 200 - 60 = 140.
-            int Middle = groupBox3.Width / 2;
+            // The label is centred horizontally in Event_Description_GroupBox. Its width must
+            // already reflect the new text, so the Text assignment has to come first. For example,
+            // a box 400 wide with a label 120 wide gives X = 200 - 60 = 140.
+            int Middle = Event_Description_GroupBox.Width / 2;
             int Half_Label_Len = Event_Description_Label.Width / 2;
             int Start_X_Position = Middle - Half_Label_Len;
             Event_Description_Label.Location = new Point(Start_X_Position, 30);

@@ -588,7 +588,7 @@ namespace BLE_Server
 
 		                }
 
-		                erM_Map_Ctrl1.Show_Map_Center_Only();
+		                Events_Map_Ctrl.Show_Map_Center_Only();
 		            }
 		            catch
 		            {
@@ -745,7 +745,7 @@ namespace BLE_Server
 
 
 						}
-                        erM_Map_Ctrl1.Show_Map_Center_Only();
+                        Events_Map_Ctrl.Show_Map_Center_Only();
 		            }
 		            catch
 		            {
@@ -835,7 +835,7 @@ namespace BLE_Server
 		                    current_row_index++;
 
 		                }
-                        erM_Map_Ctrl1.Show_Map_Center_Only();
+                        Events_Map_Ctrl.Show_Map_Center_Only();
 		            }
 		            catch
 		            {
@@ -896,7 +896,7 @@ namespace BLE_Server
 		                    current_row_index++;
 
 		                }
-                        erM_Map_Ctrl1.Show_Map_Center_Only();
+                        Events_Map_Ctrl.Show_Map_Center_Only();
 		            }
 		            catch
 		            {
@@ -968,7 +968,7 @@ namespace BLE_Server
 		                    Event_Details_Grid.Rows[current_row_index].Cells[1].Value = Event_Message.Last_Valid_GPS.ToString();
 		                    current_row_index++;
 
-		                    erM_Map_Ctrl1.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
+		                    Events_Map_Ctrl.Show_Event_On_Map_Center(Message.Device_IMEI, Message.Message_Reference_Number);
 		                }
 		            }
 		            catch
@@ -1012,7 +1012,7 @@ namespace BLE_Server
 		                    Event_Details_Grid.Rows[current_row_index].Cells[1].Value = ign_Event.ToString();
 		                    current_row_index++;
 			            }
-		                erM_Map_Ctrl1.Show_Map_Center_Only();
+		                Events_Map_Ctrl.Show_Map_Center_Only();
 		            }
 		            catch
 		            {
