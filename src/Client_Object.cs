@@ -879,8 +879,8 @@ namespace BLE_Server
             {
                 if (Incoming_Data_Buffer[Buffer_Pos] == 0x0D)
                 {//Message end
-                    // A frame starting at offset 0 never has Found_Message_End_Pos above 0 at its
-                    // CR, so a frame at the very front of the buffer is skipped.
+                    // Only a CR at the very front of the buffer leaves Found_Message_End_Pos at 0,
+                    // and it ends no frame.
                     if (Found_Message_End_Pos > 0)
                     {
                         if (Found_Message_Start_Pos != Found_Message_End_Pos)

@@ -2,7 +2,6 @@ namespace BLE_Server
 {
     public enum Command_To_Send_Status_Enum
     {
-        // Waiting_For_Send must be 0: Global_Functions counts a command as handled when its status is not 0.
         Waiting_For_Send = 0,
         Command_Sent_Wait_For_Response,
         Finish_To_Send_And_Get_ACK,
